@@ -1,0 +1,90 @@
+using System.Collections.Generic;
+using System.Collections.Generic;
+using UnityEngine;
+using Capstones.UnityFramework;
+
+namespace ActionLayer
+{
+    /// <summary>
+    /// Lazily built singleton; the config is read once, on the first GetInstance call.
+    /// </summary>
+    public class BaseLayerBlendTreeLoader
+    {
+        public static readonly string BASE_LAYER_BLEND_TREE_CONFIG_JSON_FILE
+            = "Assets/CapstonesRes/Game/Config/BaseLayerBlendTreeConfig.json";
+
+        public static readonly string BASE_LAYER_BLEND_TREE_CONFIG_JSON_FILE_EDITOR
+            = "Assets/EditorScripts/Editor/Animation/BaseLayerBlendTreeConfigEditor.json";
+
+        public static readonly string JSON_TITLE_ID = "id";
+        public static readonly string JSON_TITLE_STATE_NAME = "stateName";
+        public static readonly string JSON_TITLE_PARAMETER_NAME = "parameterName";
+        public static readonly string JSON_TITLE_CLIPS = "clips";
+        public static readonly string JSON_TITLE_CLIP_NAME = "clipName";
+        public static readonly string JSON_TITLE_THRESHOLD = "threshold";
+
+        private static BaseLayerBlendTreeLoader instance = null;
+
+        private List<BlendTree> blendTrees;
+
+        /// <summary>
+        /// Never filled by the shown loader, so it stays null.
+        /// </summary>
+        private HashSet<string> blendTreeUsedClips; /* This is a set including all clip 
+                                                     * name involved in base layer blend
+                                                     * trees */
+
+        private BaseLayerBlendTreeLoader()
+        {
+            LoadAndParseJson();
+        }
+
+        public static BaseLayerBlendTreeLoader GetInstance()
+        {
+            if (instance == null)
+            {
+                instance = new BaseLayerBlendTreeLoader();
+            }
+            return instance;
+        }
+
+        private void LoadAndParseJson()
+        {
+            // A fresh list on every load, so callers holding the old list keep stale data.
+            blendTrees = new List<BlendTree>();
+
+            TextAsset asset = ResManager.LoadRes(BASE_LAYER_BLEND_TREE_CONFIG_JSON_FILE,
+                typeof(TextAsset)) as TextAsset;
+
+            // Throws if the resource did not load, since asset is used without a null check.
+            string jsonText = asset.text;
+            JSONObject jsonObject = new JSONObject(jsonText);
+
+            // The root must be a JSON array; each element needs id, stateName and parameterName,
+            // or GetField returns null and the read throws.
+            foreach (var blendTreeJson in jsonObject.list)
+            {
+                // Ids are stored as JSON numbers and truncated to int.
+                int id = (int)blendTreeJson.GetField(JSON_TITLE_ID).n;
+                string stateName =
+                    blendTreeJson.GetField(JSON_TITLE_STATE_NAME).str;
+                string parameterName =
+                    blendTreeJson.GetField(JSON_TITLE_PARAMETER_NAME).str;
+
+                // The clips and threshold keys are not read, so every tree is built with null
+                // clips.
+                BlendTree blendTree = new BlendTree(
+                    id, stateName, parameterName, null);
+
+                blendTrees.Add(blendTree);
+            }
+        }
+
+        public List<BlendTree> GetAllBlendTrees()
+        {
+            // Returns the live list, not a copy.
+            return this.blendTrees;
+        }
+    }
+
+}
