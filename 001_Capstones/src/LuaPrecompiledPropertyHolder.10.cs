@@ -14,7 +14,7 @@ public partial class LuaPrecompiledPropertyHolder {
   /// Registers Camera.main as a read-only property and Render as a method, on top of the Behaviour
   /// members.
   /// </summary>
-  class LuaPropertyPrecompiled_UnityEngine_Camera : 
+  partial class LuaPropertyPrecompiled_UnityEngine_Camera : 
       LuaPropertyPrecompiled_UnityEngine_Behaviour {
     
     public LuaPropertyPrecompiled_UnityEngine_Camera() {

@@ -60,6 +60,7 @@ public partial class LuaPrecompiledPropertyHolder
             MethodInfos["PlayDelayed"] = new LuaMethodPrecompiledCoreBase { CallFunc = Call_PlayDelayed };
             MethodInfos["PlayOneShot"] = new LuaMethodPrecompiledCoreBase { CallFunc = Call_PlayOneShot };
             MethodInfos["PlayScheduled"] = new LuaMethodPrecompiledCoreBase { CallFunc = Call_PlayScheduled };
+            MethodInfos["Stop"] = new LuaMethodPrecompiledCoreBase { CallFunc = Call_Stop };
         }
 
         protected override Type BindingType { get { return typeof(AudioSource); } }

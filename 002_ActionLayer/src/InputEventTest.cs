@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System;
 using System.Collections;
 using Capstones.LuaExt;
+using ActionLayer;
 
 [RequireComponent(typeof(FingerDownDetector))]
 [RequireComponent(typeof(FingerMotionDetector))]

@@ -1,5 +1,3 @@
-namespace UnityEngine.Scripting.Lua
-{
 	using Capstones.Dynamic;
 	using Capstones.LuaLib;
 	using Capstones.LuaWrap;
@@ -103,4 +101,3 @@ namespace UnityEngine.Scripting.Lua
 			}
 		}
 	}
-}

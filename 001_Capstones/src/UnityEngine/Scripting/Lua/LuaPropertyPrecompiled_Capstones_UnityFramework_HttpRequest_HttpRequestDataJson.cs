@@ -1,5 +1,3 @@
-namespace UnityEngine.Scripting.Lua
-{
 	using Capstones.LuaWrap;
 	using System;
 
@@ -29,4 +27,3 @@ namespace UnityEngine.Scripting.Lua
 			}
 		}
 	}
-}

@@ -1,5 +1,3 @@
-namespace UnityEngine.Scripting.Lua
-{
 	using Capstones.LuaWrap;
 	using System;
 
@@ -24,4 +22,3 @@ namespace UnityEngine.Scripting.Lua
 			}
 		}
 	}
-}

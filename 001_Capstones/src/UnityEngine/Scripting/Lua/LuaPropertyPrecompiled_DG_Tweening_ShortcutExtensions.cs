@@ -1,5 +1,3 @@
-namespace UnityEngine.Scripting.Lua
-{
 	using Capstones.Dynamic;
 	using Capstones.LuaLib;
 	using Capstones.LuaWrap;
@@ -144,4 +142,3 @@ namespace UnityEngine.Scripting.Lua
 			}
 		}
 	}
-}

@@ -1,5 +1,3 @@
-namespace UnityEngine.Scripting.Lua
-{
 	using Capstones.Dynamic;
 	using Capstones.LuaLib;
 	using Capstones.LuaWrap;
@@ -40,4 +38,3 @@ namespace UnityEngine.Scripting.Lua
 			}
 		}
 	}
-}

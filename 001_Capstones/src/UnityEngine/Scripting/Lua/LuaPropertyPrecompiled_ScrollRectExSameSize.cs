@@ -1,5 +1,3 @@
-namespace UnityEngine.Scripting.Lua
-{
 	using Capstones.LuaWrap;
 	using System;
 
@@ -56,4 +54,3 @@ namespace UnityEngine.Scripting.Lua
 			}
 		}
 	}
-}

@@ -1,5 +1,3 @@
-namespace UnityEngine.Scripting.Lua
-{
 	using Capstones.LuaWrap;
 	using System;
 
@@ -26,4 +24,3 @@ namespace UnityEngine.Scripting.Lua
 			}
 		}
 	}
-}
