@@ -358,7 +358,7 @@ public class TimeLine : IBehaviorScheduler
 		{
 			return;
 		}
-		Time.timeScale = DEFAULT_TIME_SCALE * timeScaleMultiple;
+		Time.timeScale = inFastForward && timeScaleMultiple != 1.5f ? DEFAULT_TIME_SCALE * timeScaleMultiple : timeScaleMultiple;
 		freezeTimeProceed = false;
 	}
 

@@ -1,5 +1,6 @@
 // Stand-in for the Vectrosity plug-in (not the real library): VectorLine keeps its points and builds
-// splines through them; drawing is a renderer's job, so Draw3D draws nothing.
+// splines through them, and has its object in the scene until Destroy; drawing is a renderer's job, so
+// Draw3D draws nothing.
 using UnityEngine;
 
 namespace Vectrosity
@@ -20,10 +21,12 @@ namespace Vectrosity
 
         public Vector3[] points3;
         public float textureScale;
+        private GameObject gameObject;
 
         public VectorLine(string name, Vector3[] points, Material material, float width, LineType lineType, Joins joins)
         {
             points3 = points;
+            gameObject = new GameObject(name);
         }
 
         public static void SetCamera3D(Camera camera)
@@ -33,6 +36,7 @@ namespace Vectrosity
 
         public static void Destroy(ref VectorLine line)
         {
+            if (line != null) Object.Destroy(line.gameObject);
             line = null;
         }
 

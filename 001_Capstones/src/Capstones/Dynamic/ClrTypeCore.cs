@@ -192,7 +192,7 @@ namespace Capstones.Dynamic
 
         /// <summary>
         /// The overload whose parameters fit args best (missing trailing arguments must be
-        /// optional); instance methods only with a target.
+        /// optional; a params array takes the extra ones); instance methods only with a target.
         /// </summary>
         internal static MethodBase Select(MethodBase[] overloads, object[] args, bool hasTarget)
         {
@@ -202,11 +202,14 @@ namespace Capstones.Dynamic
             {
                 if (!m.IsStatic && !hasTarget && !(m is ConstructorInfo)) { continue; }
                 var ps = m.GetParameters();
-                if (args.Length > ps.Length) { continue; }
+                bool expand = Expands(ps, args);
+                int n = expand ? ps.Length - 1 : ps.Length;
+                if (!expand && args.Length > ps.Length) { continue; }
                 int score = 0;
-                for (int i = 0; i < ps.Length && score >= 0; ++i)
+                for (int i = 0; i < Math.Max(n, args.Length) && score >= 0; ++i)
                 {
-                    int s = i < args.Length ? DynamicHelper.Match(args[i], ps[i].ParameterType) : ps[i].IsOptional ? 0 : -1;
+                    int s = i >= n ? DynamicHelper.Match(args[i], ps[n].ParameterType.GetElementType())
+                        : i < args.Length ? DynamicHelper.Match(args[i], ps[i].ParameterType) : ps[i].IsOptional ? 0 : -1;
                     score = s < 0 ? -1 : score + s;
                 }
                 if (score > bestScore)
@@ -218,13 +221,33 @@ namespace Capstones.Dynamic
             return best;
         }
 
+        // Whether the arguments from the params array's place on are packed into that array.
+        private static bool Expands(ParameterInfo[] ps, object[] args)
+        {
+            int last = ps.Length - 1;
+            return last >= 0 && ps[last].IsDefined(typeof(ParamArrayAttribute), false)
+                && !(args.Length == ps.Length && DynamicHelper.Match(args[last], ps[last].ParameterType) >= 0);
+        }
+
         internal static object[] ConvertArgs(MethodBase m, object[] args)
         {
             var ps = m.GetParameters();
+            bool expand = Expands(ps, args);
+            int n = expand ? ps.Length - 1 : ps.Length;
             var rv = new object[ps.Length];
-            for (int i = 0; i < ps.Length; ++i)
+            for (int i = 0; i < n; ++i)
             {
                 rv[i] = i < args.Length ? DynamicHelper.ConvertTo(args[i], ps[i].ParameterType) : ps[i].DefaultValue;
+            }
+            if (expand)
+            {
+                var et = ps[n].ParameterType.GetElementType();
+                var arr = Array.CreateInstance(et, Math.Max(0, args.Length - n));
+                for (int i = 0; i < arr.Length; ++i)
+                {
+                    arr.SetValue(DynamicHelper.ConvertTo(args[n + i], et), i);
+                }
+                rv[n] = arr;
             }
             return rv;
         }

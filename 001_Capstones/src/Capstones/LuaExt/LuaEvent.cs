@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Capstones.Dynamic;
-using Capstones.LuaWrap;
 
 namespace Capstones.LuaExt
 {
@@ -11,7 +10,6 @@ namespace Capstones.LuaExt
     public static class LuaEvent
     {
         private static readonly Dictionary<string, List<BaseDynamic>> _Handlers = new Dictionary<string, List<BaseDynamic>>();
-        private static BaseDynamic _RawEqual;
 
         public static void AddHandler(string name, BaseDynamic func)
         {
@@ -26,8 +24,7 @@ namespace Capstones.LuaExt
         {
             List<BaseDynamic> list;
             if (name == null || func == null || !_Handlers.TryGetValue(name, out list)) return;
-            if (_RawEqual == null) _RawEqual = GlobalLua.DoString("return rawequal")[0] as BaseDynamic;
-            list.RemoveAll(h => ReferenceEquals(h, func) || IsTrue(_RawEqual.Call(h, func)));
+            list.RemoveAll(h => h.Equals(func));
         }
 
         /// <summary>Calls every handler of the event in the order they were added; a failing handler is logged.</summary>
@@ -36,11 +33,6 @@ namespace Capstones.LuaExt
             List<BaseDynamic> list;
             if (name == null || !_Handlers.TryGetValue(name, out list)) return;
             foreach (var h in list.ToArray()) h.Call(args ?? new object[0]);
-        }
-
-        private static bool IsTrue(object[] rv)
-        {
-            return rv != null && rv.Length > 0 && rv[0] is bool && (bool)rv[0];
         }
     }
 }

@@ -13,12 +13,9 @@ namespace Capstones.LuaLib
         private const string LIB = "lua54";
 
         public const int LUA_REGISTRYINDEX = -1000000 - 1000;
-        public const int LUA_RIDX_GLOBALS = 2;
         public const int LUA_MULTRET = -1;
         public const int LUA_OK = 0;
 
-        public const int LUA_TNONE = -1;
-        public const int LUA_TNIL = 0;
         public const int LUA_TBOOLEAN = 1;
         public const int LUA_TLIGHTUSERDATA = 2;
         public const int LUA_TNUMBER = 3;
@@ -26,7 +23,6 @@ namespace Capstones.LuaLib
         public const int LUA_TTABLE = 5;
         public const int LUA_TFUNCTION = 6;
         public const int LUA_TUSERDATA = 7;
-        public const int LUA_TTHREAD = 8;
 
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
         public delegate int CFunction(IntPtr l);

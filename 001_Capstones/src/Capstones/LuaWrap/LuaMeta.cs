@@ -291,7 +291,8 @@ namespace Capstones.LuaWrap
         {
             int top = LuaCoreLib.gettop(l);
             var pre = core.Precompiled;
-            if (pre != null && pre.Call(l, target)) { return LuaCoreLib.gettop(l) - top; }
+            // A precompiled method gets a value type's value as target (Get and Set get the container).
+            if (pre != null && pre.Call(l, DynamicHelper.UnwrapDynamic(target))) { return LuaCoreLib.gettop(l) - top; }
             var args = new object[top - 1];
             for (int i = 0; i < args.Length; ++i)
             {
