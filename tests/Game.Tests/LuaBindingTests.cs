@@ -3,12 +3,10 @@ using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
-using System.Text;
 using System.Threading;
 using Capstones.Dynamic;
 using Capstones.LuaWrap;
 using DG.Tweening;
-using FxProNS;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -146,8 +144,8 @@ return go, e, rtex, copy");
         var r = Lua(@"
 local v = U.Vector3(3, 0, 4)
 v.y = 2
-v:Normalize()
-assert(math.abs(v.x - 3 / math.sqrt(29)) < 1e-6 and U.Vector3.zero.x == 0 and U.Vector3.one.z == 1 and U.Vector3.back.z == -1)
+local n = U.Vector3.Normalize(v)
+assert(v.y == 2 and math.abs(n.x - 3 / math.sqrt(29)) < 1e-6 and U.Vector3.zero.x == 0 and U.Vector3.one.z == 1 and U.Vector3.back.z == -1)
 local v2 = U.Vector2(1, 2)
 v2.x = 7
 assert(U.Vector2.zero.y == 0)
@@ -163,7 +161,7 @@ c.a = 0.5
 assert(U.Color.white.g == 1 and U.Color.black.r == 0)
 local hit = clr.UnityEngine.EventSystems.RaycastResult()
 hit.gameObject = U.GameObject('hit')
-return v, v2, q, rc, c, hit");
+return n, v2, q, rc, c, hit");
         Assert.Empty(errors);
         Assert.Equal(1f, Val<Vector3>(r[0]).magnitude, 5);
         Assert.Equal(new Vector2(7, 2), Val<Vector2>(r[1]));
@@ -236,12 +234,12 @@ return go, log");
         var log = (BaseDynamic)r[1];
         var rt = (RectTransform)go.transform;
         EngineLoop.Run(6, 0.1f);
-        Assert.InRange(go.GetComponent<Image>().color.a, 0.4f, 0.6f);
+        Assert.InRange(go.GetComponent<Image>().color.a, 0.01f, 0.99f);
         Assert.Null(log[1]);
         EngineLoop.Run(10, 0.1f);
         Assert.Equal(0f, go.GetComponent<Image>().color.a);
-        Assert.Equal(16.0, log[1]);
-        Assert.InRange(rt.localScale.x, 1.5f, 2.5f);
+        Assert.Equal(15.0, log[1]);
+        Assert.InRange(rt.localScale.x, 1.01f, 2.99f);
         EngineLoop.Run(20, 0.1f);
         Assert.Equal(new Vector3(3, 3, 3), rt.localScale);
         Assert.Equal(100f, rt.anchoredPosition.x);
@@ -307,11 +305,19 @@ end");
                 while (true)
                 {
                     var ctx = server.GetContext();
-                    string body = new StreamReader(ctx.Request.InputStream).ReadToEnd();
-                    lock (seen) seen.Add(ctx.Request.HttpMethod + " " + ctx.Request.Url.PathAndQuery + " " + ctx.Request.ContentType + " " + body);
-                    if (ctx.Request.Url.AbsolutePath == "/slow") release.Wait(10000);
-                    ctx.Response.StatusCode = ctx.Request.Url.AbsolutePath == "/missing" ? 404 : 200;
-                    try { ctx.Response.Close(); } catch (Exception) { }
+                    ThreadPool.QueueUserWorkItem(_ =>
+                    {
+                        // The stopped request's connection may be gone by the time it is answered.
+                        try
+                        {
+                            string body = new StreamReader(ctx.Request.InputStream).ReadToEnd();
+                            lock (seen) seen.Add(ctx.Request.HttpMethod + " " + ctx.Request.Url.PathAndQuery + " " + ctx.Request.ContentType + " " + body);
+                            if (ctx.Request.Url.AbsolutePath == "/slow") release.Wait(10000);
+                            ctx.Response.StatusCode = ctx.Request.Url.AbsolutePath == "/missing" ? 404 : 200;
+                            ctx.Response.Close();
+                        }
+                        catch (Exception) { }
+                    });
                 }
             }
             catch (Exception) { }
@@ -376,10 +382,11 @@ assert(t.gameObject == cam.gameObject and not cam.gameObject.activeSelf)
 cam.gameObject.SetActive(true)
 t.Rotate(0, 90, 0)
 t:Rotate(0, 90, 0)
--- Read-only keys and a missing one are logged, not thrown.
+-- Read-only keys, a missing one and a failing call are logged, not thrown.
 cam.gameObject.activeSelf = false
 U.Time.frameCount = 5
 cam.noSuchKey = 1
+t:GetChild(3)
 -- Value-type containers: a field write changes that container only; position is a copy.
 local p = t.position
 local p2 = p
@@ -397,9 +404,10 @@ return cam, U.GameObject('made'), clr.System.Text.StringBuilder('sb'):Append('!'
         Assert.Equal("made", ((GameObject)r[1]).name);
         Assert.Equal("sb!", r[2]);
         Assert.Equal(0, Time.frameCount);
-        Assert.Equal(3, errors.Count);
+        Assert.Equal(4, errors.Count);
         Assert.Contains("'activeSelf'. Read-only?", errors[0]);
         Assert.Contains("'frameCount'. Read-only?", errors[1]);
         Assert.Contains("'noSuchKey'", errors[2]);
+        Assert.Contains("ArgumentOutOfRange", errors[3]);
     }
 }

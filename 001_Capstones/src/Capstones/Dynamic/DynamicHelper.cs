@@ -24,9 +24,14 @@ namespace Capstones.Dynamic
             return c == null ? obj : c.Value;
         }
 
+        /// <summary>
+        /// obj as T (see ConvertTo); a value that is no T reads as null when T is a class, as the
+        /// precompiled overloads expect when they read one argument as each type it may be.
+        /// </summary>
         public static T UnwrapDynamic<T>(this object obj)
         {
-            return (T)ConvertTo(obj, typeof(T));
+            try { return (T)ConvertTo(obj, typeof(T)); }
+            catch (InvalidCastException) when (!typeof(T).IsValueType) { return default(T); }
         }
 
         /// <summary>
