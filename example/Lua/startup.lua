@@ -15,4 +15,4 @@ print("preference launches", UnityEngine.PlayerPrefs.GetInt("launches", 0))
 
 local grad = go:AddComponent(clr.UnityEngine.UI.GradientText)
 grad:AddPointColors(0.5, UnityEngine.Color(1, 0, 0, 1))
-print("client component", grad)
+print("client component", grad, "gradient points", grad.points.Count)

@@ -10,9 +10,7 @@ namespace UnityEngine.Events
         readonly List<UnityAction<T0>> m_Calls = new List<UnityAction<T0>>();
 
         public void AddListener(UnityAction<T0> call) { m_Calls.Add(call); }
-        public void RemoveListener(UnityAction<T0> call) { m_Calls.Remove(call); }
-        public void RemoveAllListeners() { m_Calls.Clear(); }
-        /// <summary>Calls the listeners in the order they were added; one added or removed during the call takes effect next time.</summary>
+        /// <summary>Calls the listeners in the order they were added; one added during the call takes effect next time.</summary>
         public void Invoke(T0 arg0)
         {
             foreach (var call in m_Calls.ToArray()) call(arg0);

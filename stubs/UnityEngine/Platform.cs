@@ -124,7 +124,7 @@ namespace UnityEngine
 
     public static class Debug
     {
-        /// <summary>Sees every log as (level, message); level is "Log", "Warning" or "Error". May be null.</summary>
+        /// <summary>Sees every log as (level, message); level is "Log" or "Error". May be null.</summary>
         public static Action<string, string> LogHook;
 
         static void Write(string level, object message)
@@ -136,7 +136,6 @@ namespace UnityEngine
             if (hook != null) hook(level, m);
         }
         public static void Log(object message) { Write("Log", message); }
-        public static void LogWarning(object message) { Write("Warning", message); }
         public static void LogError(object message) { Write("Error", message); }
     }
 

@@ -123,7 +123,6 @@ namespace UnityEngine
         public int positionCount { get { return m_Positions.Length; } }
         public void SetVertexCount(int count) { Array.Resize(ref m_Positions, count); }
         public void SetPosition(int index, Vector3 position) { m_Positions[index] = position; }
-        public Vector3 GetPosition(int index) { return m_Positions[index]; }
     }
 
     public sealed class Shader : Object

@@ -123,7 +123,6 @@ namespace UnityEngine.UI
         readonly List<UIVertex> m_Vertices = new List<UIVertex>();
 
         public int currentVertCount { get { return m_Vertices.Count; } }
-        public void AddVert(UIVertex v) { m_Vertices.Add(v); }
         public void PopulateUIVertex(ref UIVertex vertex, int i) { vertex = m_Vertices[i]; }
         public void SetUIVertex(UIVertex vertex, int i) { m_Vertices[i] = vertex; }
     }
