@@ -7,7 +7,7 @@ namespace UnityEngine
 {
     public sealed class Mesh : Object
     {
-        Vector3[] m_Vertices = new Vector3[0], m_Normals = new Vector3[0];
+        Vector3[] m_Vertices = new Vector3[0];
         Vector2[] m_Uv = new Vector2[0];
         Color[] m_Colors = new Color[0];
         int[] m_Triangles = new int[0];
@@ -16,37 +16,25 @@ namespace UnityEngine
         static T[] Copy<T>(T[] a) { return a == null ? new T[0] : (T[])a.Clone(); }
         // As in the engine, the getters hand out copies, so editing a returned array leaves the mesh unchanged.
         public Vector3[] vertices { get { return Copy(m_Vertices); } set { m_Vertices = Copy(value); } }
-        public Vector3[] normals { get { return Copy(m_Normals); } set { m_Normals = Copy(value); } }
         public Vector2[] uv { get { return Copy(m_Uv); } set { m_Uv = Copy(value); } }
         public Color[] colors { get { return Copy(m_Colors); } set { m_Colors = Copy(value); } }
         public int[] triangles { get { return Copy(m_Triangles); } set { m_Triangles = Copy(value); } }
 
         public void Clear()
         {
-            m_Vertices = new Vector3[0]; m_Normals = new Vector3[0]; m_Uv = new Vector2[0];
+            m_Vertices = new Vector3[0]; m_Uv = new Vector2[0];
             m_Colors = new Color[0]; m_Triangles = new int[0];
         }
 
-        /// <summary>Per-vertex normals: the normalized sum of the normals of the triangles sharing the vertex.</summary>
-        public void RecalculateNormals()
-        {
-            var n = new Vector3[m_Vertices.Length];
-            for (int i = 0; i + 2 < m_Triangles.Length; i += 3)
-            {
-                int a = m_Triangles[i], b = m_Triangles[i + 1], c = m_Triangles[i + 2];
-                Vector3 f = Vector3.Cross(m_Vertices[b] - m_Vertices[a], m_Vertices[c] - m_Vertices[a]);
-                n[a] += f; n[b] += f; n[c] += f;
-            }
-            for (int i = 0; i < n.Length; i++) n[i] = n[i].normalized;
-            m_Normals = n;
-        }
+        /// <summary>Normals are the renderer's business: nothing here reads them, so there is nothing to keep.</summary>
+        public void RecalculateNormals() { }
 
         internal Mesh Duplicate()
         {
             // The arrays are never changed in place, so the copy may share them.
             return new Mesh
             {
-                name = name + " Instance", m_Vertices = m_Vertices, m_Normals = m_Normals, m_Uv = m_Uv,
+                name = name + " Instance", m_Vertices = m_Vertices, m_Uv = m_Uv,
                 m_Colors = m_Colors, m_Triangles = m_Triangles
             };
         }

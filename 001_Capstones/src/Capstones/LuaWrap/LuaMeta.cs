@@ -179,8 +179,16 @@ namespace Capstones.LuaWrap
 
         private static int TypeToString(IntPtr l)
         {
-            LuaCoreLib.pushstring(l, Convert.ToString(LuaTransHelper.GetTableType(l, 1)));
-            return 1;
+            try
+            {
+                LuaCoreLib.pushstring(l, Convert.ToString(LuaTransHelper.GetTableType(l, 1)));
+                return 1;
+            }
+            catch (Exception e)
+            {
+                LuaStateHelper.LogError(l, e);
+                return 0;
+            }
         }
         #endregion
 
