@@ -823,7 +823,7 @@ public struct ShootInitializer
     {
         return
             string.Format(
-                "Shoot initializer [ start position: {0}, end position: {1}, control point: {2}, fly duration: {3}, is goal: {4}, is saved: {5}, is bounced: {6}, is shoot wide: {7}, is shoot high: {8}",
+                "Shoot initializer [ start position: {0}, end position: {1}, control point: {2}, fly duration: {3}, is goal: {4}, is saved: {5}, is bounced: {6}, is shoot wide: {7}, is shoot high: {8} ]",
                 StartPoint, EndPoint, ProjectedControlPoint, FlyDuration, IsGoal, IsSaved, IsBounced, IsShootWide, IsShootHigh);
     }
 }

@@ -348,6 +348,6 @@ public class ShotLineClockMathTests : IDisposable
             Assert.Equal(e != MatchEventType.Invalid && e != MatchEventType.PrepareToKickOff && e != MatchEventType.NormalPlayOn && e != MatchEventType.GameOver, e.IsDeadBallEvent());
 
         var si = new ShootInitializer { StartPoint = new Vector3(1, 2, 3), EndPoint = new Vector3(4, 5, 6), ProjectedControlPoint = new Vector3(7, 0, 8), FlyDuration = 2, IsGoal = true, IsShootHigh = true };
-        Assert.Equal("Shoot initializer [ start position: (1.0, 2.0, 3.0), end position: (4.0, 5.0, 6.0), control point: (7.0, 0.0, 8.0), fly duration: 2, is goal: True, is saved: False, is bounced: False, is shoot wide: False, is shoot high: True", si.ToString());
+        Assert.Equal("Shoot initializer [ start position: (1.0, 2.0, 3.0), end position: (4.0, 5.0, 6.0), control point: (7.0, 0.0, 8.0), fly duration: 2, is goal: True, is saved: False, is bounced: False, is shoot wide: False, is shoot high: True ]", si.ToString());
     }
 }

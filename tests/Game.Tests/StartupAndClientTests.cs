@@ -226,5 +226,7 @@ public class StartupAndClientTests : IDisposable
     {
         var trees = BaseLayerBlendTreeLoader.GetInstance().GetAllBlendTrees();
         Assert.Equal(new[] { "1 Locomotion Speed", "2 Save SaveHeight" }, trees.Select(t => t.id + " " + t.stateName + " " + t.parameterName));
+        Assert.Equal(new[] { "A01 0", "A02 0.5", "A03 1", "B_D012 0", "B_D013 0.5", "B_D014 1" },
+            trees.SelectMany(t => t.clips.Select(c => c.clipName + " " + c.threshold)));
     }
 }

@@ -27,9 +27,6 @@ namespace ActionLayer
 
         private List<BlendTree> blendTrees;
 
-        /// <summary>
-        /// Never filled by the shown loader, so it stays null.
-        /// </summary>
         private HashSet<string> blendTreeUsedClips; /* This is a set including all clip 
                                                      * name involved in base layer blend
                                                      * trees */
@@ -52,6 +49,7 @@ namespace ActionLayer
         {
             // A fresh list on every load, so callers holding the old list keep stale data.
             blendTrees = new List<BlendTree>();
+            blendTreeUsedClips = new HashSet<string>();
 
             TextAsset asset = ResManager.LoadRes(BASE_LAYER_BLEND_TREE_CONFIG_JSON_FILE,
                 typeof(TextAsset)) as TextAsset;
@@ -60,8 +58,8 @@ namespace ActionLayer
             string jsonText = asset.text;
             JSONObject jsonObject = new JSONObject(jsonText);
 
-            // The root must be a JSON array; each element needs id, stateName and parameterName,
-            // or GetField returns null and the read throws.
+            // The root must be a JSON array; each element needs id, stateName, parameterName and
+            // clips (each with clipName and threshold), or GetField returns null and the read throws.
             foreach (var blendTreeJson in jsonObject.list)
             {
                 // Ids are stored as JSON numbers and truncated to int.
@@ -71,10 +69,18 @@ namespace ActionLayer
                 string parameterName =
                     blendTreeJson.GetField(JSON_TITLE_PARAMETER_NAME).str;
 
-                // The clips and threshold keys are not read, so every tree is built with null
-                // clips.
+                List<BlendTree.Clip> clips = new List<BlendTree.Clip>();
+                foreach (var clipJson in blendTreeJson.GetField(JSON_TITLE_CLIPS).list)
+                {
+                    BlendTree.Clip clip = new BlendTree.Clip();
+                    clip.clipName = clipJson.GetField(JSON_TITLE_CLIP_NAME).str;
+                    clip.threshold = clipJson.GetField(JSON_TITLE_THRESHOLD).n;
+                    clips.Add(clip);
+                    blendTreeUsedClips.Add(clip.clipName);
+                }
+
                 BlendTree blendTree = new BlendTree(
-                    id, stateName, parameterName, null);
+                    id, stateName, parameterName, clips);
 
                 blendTrees.Add(blendTree);
             }
