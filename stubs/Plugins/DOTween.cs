@@ -1,5 +1,5 @@
-// Stand-in for the DOTween plug-in (not the real library): tweens, sequences, eases and loops driven
-// each frame by DOTweenComponent, with only the members the project calls.
+// Stand-in for the DOTween plug-in (not the real library): tweens and sequences, played once with
+// DOTween's default eases, driven each frame by DOTweenComponent, with only the members the project calls.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -23,68 +23,44 @@ namespace DG.Tweening
     }
 
     /// <summary>
-    /// A tween plays from the frame after it is made, once DOTweenComponent runs. Its position is
-    /// (loop, time in that loop); Render applies the value at that position.
+    /// A tween plays once, from the frame after it is made, once DOTweenComponent runs. Its position is
+    /// a time in [0, duration]; Render applies the value at that time.
     /// </summary>
     public abstract class Tween
     {
         internal float duration;
-        internal int loops = 1; // -1 = forever
-        internal LoopType loopType;
-        internal Ease ease = Ease.Unset;
         internal bool started, complete;
-        internal int loop;
         internal float elapsed;
 
-        protected abstract void Render(int loop, float time);
+        protected abstract void Render(float time);
 
-        internal float FullDuration { get { return loops < 0 ? float.PositiveInfinity : duration * loops; } }
-
-        // Top-level update: every loop end that dt crosses is rendered, so callbacks are not skipped.
+        // Top-level update: a step past the end renders the end, so callbacks are not skipped.
         internal void Step(float dt)
         {
             started = true;
             if (duration <= 0f)
             {
-                Render(0, 0f);
+                Render(0f);
                 complete = true;
                 return;
             }
             elapsed += dt;
-            while (elapsed >= duration && !complete)
+            if (elapsed >= duration)
             {
-                Render(loop, duration);
-                if (loops >= 0 && loop + 1 >= loops)
-                {
-                    complete = true;
-                }
-                else
-                {
-                    elapsed -= duration;
-                    loop++;
-                }
+                Render(duration);
+                complete = true;
             }
-            if (!complete)
+            else
             {
-                Render(loop, elapsed);
+                Render(elapsed);
             }
         }
 
-        // Nested update (inside a sequence): jump to a time in [0, FullDuration].
+        // Nested update (inside a sequence): jump to a time in [0, duration].
         internal void Goto(float t)
         {
             started = true;
-            int l = duration > 0f ? (int)(t / duration) : 0;
-            if (loops >= 0 && l >= loops)
-            {
-                l = Math.Max(loops - 1, 0);
-            }
-            Render(l, t - l * duration);
-        }
-
-        internal bool Backwards(int l)
-        {
-            return loopType == LoopType.Yoyo && (l & 1) == 1;
+            Render(t);
         }
     }
 
@@ -112,7 +88,7 @@ namespace DG.Tweening
             DOTween.Add(this);
         }
 
-        protected override void Render(int l, float time)
+        protected override void Render(float time)
         {
             if (target == null)
             {
@@ -125,16 +101,8 @@ namespace DG.Tweening
                 startValue = getter();
             }
             float f = duration > 0f ? time / duration : 1f;
-            if (Backwards(l))
-            {
-                f = 1f - f;
-            }
             Vector3 change = endValue - startValue;
-            Vector3 v = startValue + change * EaseManager.Evaluate(ease == Ease.Unset ? Ease.OutQuad : ease, f);
-            if (loopType == LoopType.Incremental)
-            {
-                v += change * l;
-            }
+            Vector3 v = startValue + change * EaseManager.Evaluate(Ease.OutQuad, f);
             if (snapping)
             {
                 v = new Vector3(Mathf.Round(v.x), Mathf.Round(v.y), Mathf.Round(v.z));
@@ -144,7 +112,7 @@ namespace DG.Tweening
     }
 
     /// <summary>
-    /// Runs its items one after another. An Incremental sequence loops like Restart.
+    /// Runs its items one after another, its time running linearly.
     /// </summary>
     public sealed class Sequence : Tween
     {
@@ -157,11 +125,9 @@ namespace DG.Tweening
         }
 
         private readonly List<Item> items = new List<Item>();
-        private int lastLoop = -1;
 
         internal Sequence()
         {
-            ease = Ease.Linear;
             DOTween.Add(this);
         }
 
@@ -176,27 +142,13 @@ namespace DG.Tweening
             return this;
         }
 
-        protected override void Render(int l, float time)
+        protected override void Render(float time)
         {
-            if (l != lastLoop)
-            {
-                lastLoop = l;
-                foreach (var it in items)
-                {
-                    it.fired = false;
-                }
-            }
-            bool back = Backwards(l);
-            float local = back ? duration - time : time;
-            if (duration > 0f && ease != Ease.Linear)
-            {
-                local = duration * EaseManager.Evaluate(ease, local / duration);
-            }
             // Started items not yet reached are rewound, last first, so the earliest start values win.
             for (int i = items.Count - 1; i >= 0; --i)
             {
                 var it = items[i];
-                if (it.tween != null && it.tween.started && local < it.start)
+                if (it.tween != null && it.tween.started && time < it.start)
                 {
                     it.tween.Goto(0f);
                 }
@@ -205,12 +157,12 @@ namespace DG.Tweening
             {
                 if (it.tween != null)
                 {
-                    if (local >= it.start)
+                    if (time >= it.start)
                     {
-                        it.tween.Goto(Math.Min(local - it.start, it.tween.FullDuration));
+                        it.tween.Goto(Math.Min(time - it.start, it.tween.duration));
                     }
                 }
-                else if (it.callback != null && !it.fired && (back ? local <= it.start : local >= it.start))
+                else if (it.callback != null && !it.fired && time >= it.start)
                 {
                     it.fired = true;
                     it.callback();
@@ -251,7 +203,7 @@ namespace DG.Tweening
     {
         public static Sequence Append(this Sequence s, Tween t)
         {
-            return s.Add(t, null, t.FullDuration);
+            return s.Add(t, null, t.duration);
         }
 
         public static Sequence AppendInterval(this Sequence s, float interval)
@@ -262,19 +214,6 @@ namespace DG.Tweening
         public static Sequence AppendCallback(this Sequence s, TweenCallback callback)
         {
             return s.Add(null, callback, 0f);
-        }
-
-        public static T SetEase<T>(this T t, Ease ease) where T : Tween
-        {
-            t.ease = ease;
-            return t;
-        }
-
-        public static T SetLoops<T>(this T t, int loops, LoopType loopType = LoopType.Restart) where T : Tween
-        {
-            t.loops = loops;
-            t.loopType = loopType;
-            return t;
         }
     }
 
@@ -347,79 +286,17 @@ namespace DG.Tweening
     }
 
     /// <summary>
-    /// Standard easing curves, f in [0, 1]. The Flash eases are approximated by Linear, InQuad,
-    /// OutQuad and InOutQuad.
+    /// DOTween's two default eases, f in [0, 1]: OutQuad, a tweener's, and Linear, a sequence's (f as it is).
     /// </summary>
     internal static class EaseManager
     {
-        private const float Pi = (float)Math.PI;
-        private const float Back = 1.70158f;
-
         internal static float Evaluate(Ease e, float f)
         {
             switch (e)
             {
-                case Ease.InSine: return 1f - Mathf.Cos(f * Pi / 2f);
-                case Ease.OutSine: return Mathf.Sin(f * Pi / 2f);
-                case Ease.InOutSine: return -(Mathf.Cos(Pi * f) - 1f) / 2f;
-                case Ease.InQuad: case Ease.InFlash: return f * f;
-                case Ease.OutQuad: case Ease.OutFlash: return 1f - (1f - f) * (1f - f);
-                case Ease.InOutQuad: case Ease.InOutFlash: return InOut(f, 2);
-                case Ease.InCubic: return f * f * f;
-                case Ease.OutCubic: return 1f - Mathf.Pow(1f - f, 3f);
-                case Ease.InOutCubic: return InOut(f, 3);
-                case Ease.InQuart: return Mathf.Pow(f, 4f);
-                case Ease.OutQuart: return 1f - Mathf.Pow(1f - f, 4f);
-                case Ease.InOutQuart: return InOut(f, 4);
-                case Ease.InQuint: return Mathf.Pow(f, 5f);
-                case Ease.OutQuint: return 1f - Mathf.Pow(1f - f, 5f);
-                case Ease.InOutQuint: return InOut(f, 5);
-                case Ease.InExpo: return f <= 0f ? 0f : Mathf.Pow(2f, 10f * f - 10f);
-                case Ease.OutExpo: return f >= 1f ? 1f : 1f - Mathf.Pow(2f, -10f * f);
-                case Ease.InOutExpo:
-                    if (f <= 0f || f >= 1f) return f <= 0f ? 0f : 1f;
-                    return f < 0.5f ? Mathf.Pow(2f, 20f * f - 10f) / 2f : (2f - Mathf.Pow(2f, -20f * f + 10f)) / 2f;
-                case Ease.InCirc: return 1f - Mathf.Sqrt(1f - f * f);
-                case Ease.OutCirc: return Mathf.Sqrt(1f - (f - 1f) * (f - 1f));
-                case Ease.InOutCirc:
-                    return f < 0.5f ? (1f - Mathf.Sqrt(1f - 4f * f * f)) / 2f
-                        : (Mathf.Sqrt(1f - (-2f * f + 2f) * (-2f * f + 2f)) + 1f) / 2f;
-                case Ease.InElastic:
-                    if (f <= 0f || f >= 1f) return f <= 0f ? 0f : 1f;
-                    return -Mathf.Pow(2f, 10f * f - 10f) * Mathf.Sin((f * 10f - 10.75f) * 2f * Pi / 3f);
-                case Ease.OutElastic:
-                    if (f <= 0f || f >= 1f) return f <= 0f ? 0f : 1f;
-                    return Mathf.Pow(2f, -10f * f) * Mathf.Sin((f * 10f - 0.75f) * 2f * Pi / 3f) + 1f;
-                case Ease.InOutElastic:
-                    if (f <= 0f || f >= 1f) return f <= 0f ? 0f : 1f;
-                    float s = Mathf.Sin((20f * f - 11.125f) * 2f * Pi / 4.5f);
-                    return f < 0.5f ? -(Mathf.Pow(2f, 20f * f - 10f) * s) / 2f : Mathf.Pow(2f, -20f * f + 10f) * s / 2f + 1f;
-                case Ease.InBack: return (Back + 1f) * f * f * f - Back * f * f;
-                case Ease.OutBack: return 1f + (Back + 1f) * Mathf.Pow(f - 1f, 3f) + Back * Mathf.Pow(f - 1f, 2f);
-                case Ease.InOutBack:
-                    const float c2 = Back * 1.525f;
-                    return f < 0.5f ? (Mathf.Pow(2f * f, 2f) * ((c2 + 1f) * 2f * f - c2)) / 2f
-                        : (Mathf.Pow(2f * f - 2f, 2f) * ((c2 + 1f) * (f * 2f - 2f) + c2) + 2f) / 2f;
-                case Ease.InBounce: return 1f - OutBounce(1f - f);
-                case Ease.OutBounce: return OutBounce(f);
-                case Ease.InOutBounce: return f < 0.5f ? (1f - OutBounce(1f - 2f * f)) / 2f : (1f + OutBounce(2f * f - 1f)) / 2f;
-                default: return f; // Linear, Flash
+                case Ease.OutQuad: return 1f - (1f - f) * (1f - f);
+                default: return f; // Linear
             }
-        }
-
-        private static float InOut(float f, int p)
-        {
-            return f < 0.5f ? Mathf.Pow(2f, p - 1) * Mathf.Pow(f, p) : 1f - Mathf.Pow(-2f * f + 2f, p) / 2f;
-        }
-
-        private static float OutBounce(float f)
-        {
-            const float n = 7.5625f, d = 2.75f;
-            if (f < 1f / d) return n * f * f;
-            if (f < 2f / d) { f -= 1.5f / d; return n * f * f + 0.75f; }
-            if (f < 2.5f / d) { f -= 2.25f / d; return n * f * f + 0.9375f; }
-            f -= 2.625f / d;
-            return n * f * f + 0.984375f;
         }
     }
 }

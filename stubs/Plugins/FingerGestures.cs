@@ -13,7 +13,6 @@ public static class FingerGestures
 {
     public class Finger
     {
-        public int Index;
         public Vector2 Position;
         public Vector2 DeltaPosition;
     }
@@ -25,7 +24,7 @@ public static class FingerGestures
         Finger f;
         if (!fingers.TryGetValue(index, out f))
         {
-            fingers[index] = f = new Finger { Index = index, Position = position };
+            fingers[index] = f = new Finger { Position = position };
         }
         f.DeltaPosition = down ? Vector2.zero : position - f.Position;
         f.Position = position;

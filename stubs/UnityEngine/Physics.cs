@@ -5,8 +5,6 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum ForceMode { Force = 0, Acceleration = 5, Impulse = 1, VelocityChange = 2 }
-
     public class Collider : Component
     {
         internal bool m_Enabled = true;
@@ -120,21 +118,9 @@ namespace UnityEngine
         public float drag { get; set; }
         public bool isKinematic { get; set; }
 
-        Vector3 Change(Vector3 f, ForceMode mode)
-        {
-            switch (mode)
-            {
-                case ForceMode.Force: return f * Time.fixedDeltaTime;
-                case ForceMode.Acceleration: return f * Time.fixedDeltaTime;
-                case ForceMode.Impulse: return f;
-                default: return f; // VelocityChange; mass is taken as 1
-            }
-        }
-        public void AddForce(Vector3 force, ForceMode mode) { if (!isKinematic) velocity += Change(force, mode); }
-        public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
-        public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z), ForceMode.Force); }
-        public void AddTorque(Vector3 torque, ForceMode mode) { if (!isKinematic) angularVelocity += Change(torque, mode); }
-        public void AddTorque(float x, float y, float z) { AddTorque(new Vector3(x, y, z), ForceMode.Force); }
+        // The engine's default force mode: applied over one physics step; mass is taken as 1.
+        public void AddForce(float x, float y, float z) { if (!isKinematic) velocity += new Vector3(x, y, z) * Time.fixedDeltaTime; }
+        public void AddTorque(float x, float y, float z) { if (!isKinematic) angularVelocity += new Vector3(x, y, z) * Time.fixedDeltaTime; }
 
         /// <summary>Moves non-kinematic bodies by their velocities (no gravity), slowed by drag.</summary>
         internal static void Integrate()

@@ -43,7 +43,6 @@ namespace UnityEngine
     public sealed class MeshFilter : Component
     {
         Mesh m_Mesh;
-        public Mesh sharedMesh { get { return m_Mesh; } set { m_Mesh = value; } }
         /// <summary>Like the engine, the first read gives this filter its own copy of the shared mesh.</summary>
         public Mesh mesh
         {
@@ -170,7 +169,6 @@ namespace UnityEngine
         // Ints are kept as floats, as the engine does.
         public void SetInt(string name, int value) { SetFloat(name, value); }
         public void SetInt(int nameID, int value) { SetFloat(nameID, value); }
-        public int GetInt(string name) { return (int)GetFloat(name); }
         public void SetColor(string name, Color value) { SetColor(Shader.PropertyToID(name), value); }
         public void SetColor(int nameID, Color value) { m_Values[nameID] = value; }
         public Color GetColor(string name) { return Get<Color>(Shader.PropertyToID(name)); }

@@ -1,12 +1,7 @@
-// Stand-in for the Unity engine (not the real engine): Resources and AsyncOperation. Assets are not unloaded; the
-// operation is done at once.
+// Stand-in for the Unity engine (not the real engine): Resources and AsyncOperation. Assets are not unloaded.
 namespace UnityEngine
 {
-    public class AsyncOperation : YieldInstruction
-    {
-        public bool isDone { get { return true; } }
-        public float progress { get { return 1f; } }
-    }
+    public class AsyncOperation : YieldInstruction { }
 
     public static class Resources
     {

@@ -117,7 +117,7 @@ return go, e, rtex, copy");
         var img = GameObject.Find("img").GetComponent<Image>();
         Assert.Equal(new Color(0, 1, 0, 1), img.material.GetColor("_Tint"));
         Assert.Equal(2.5f, img.material.GetFloat("_F"));
-        Assert.Equal(3, img.material.GetInt("_I"));
+        Assert.Equal(3f, img.material.GetFloat("_I"));
         Assert.Equal(3, img.sprite.texture.width);
         Assert.Equal(2, go.GetComponent<SkinnedMeshRenderer>().materials.Length);
         Assert.False(go.GetComponent<AudioSource>().isPlaying);

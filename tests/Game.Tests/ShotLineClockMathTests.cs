@@ -26,7 +26,7 @@ public class ShotLineClockMathTests : IDisposable
     {
         var go = new GameObject(name);
         go.transform.SetParent(parent);
-        go.AddComponent<MeshFilter>().sharedMesh = new Mesh { vertices = new[] { new Vector3(-.5f, -.5f, 0), new Vector3(.5f, -.5f, 0), new Vector3(-.5f, .5f, 0), new Vector3(.5f, .5f, 0) } };
+        go.AddComponent<MeshFilter>().mesh = new Mesh { vertices = new[] { new Vector3(-.5f, -.5f, 0), new Vector3(.5f, -.5f, 0), new Vector3(-.5f, .5f, 0), new Vector3(.5f, .5f, 0) } };
         go.AddComponent<MeshRenderer>().sharedMaterial = new Material(Shader.Find(shader));
         return go.transform;
     }

@@ -82,7 +82,7 @@ public class StartupAndClientTests : IDisposable
         var sm = new GameObject("sm").AddComponent<ShadowManager>();
         var line = Part("line", null);
         var mf = line.gameObject.AddComponent<MeshFilter>();
-        mf.sharedMesh = new Mesh { vertices = new[] { Vector3.zero, Vector3.right, Vector3.up, new Vector3(1, 1, 0) } };
+        mf.mesh = new Mesh { vertices = new[] { Vector3.zero, Vector3.right, Vector3.up, new Vector3(1, 1, 0) } };
         var train = new GameObject("train").AddComponent<TrainFingerTest>();
         var goal = new GameObject("goal").transform;
         var ui = new GameObject("ui", typeof(RawImage));
@@ -123,7 +123,7 @@ public class StartupAndClientTests : IDisposable
         Assert.False(cam.enabled);
         Assert.Equal(0.25f, Shader.GetGlobalFloat("_ShadowIntensity"));
         // ShootLine3D: a strip of two vertices per sample, blue at its end.
-        Mesh m = mf.sharedMesh;
+        Mesh m = mf.mesh;
         Assert.Equal(16, m.vertices.Length);
         Assert.Equal(new Color(0, 0, 1, 1), m.colors[15]);
         Assert.True(train.touchable && vr.progress == 0.25f);

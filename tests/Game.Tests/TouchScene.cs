@@ -20,7 +20,7 @@ static class TouchScene
         LayerMask.SetLayerName(8, "Ball");
         var cam = new GameObject("Main Camera", typeof(Camera)) { tag = "MainCamera" };
         cam.transform.position = new Vector3(0, 2.5f, -1);
-        cam.transform.LookAt(new Vector3(0, 0.8f, 20));
+        cam.transform.LookAt(new Vector3(0, 0.8f, 20), Vector3.up);
         Ball = new GameObject("Ball", typeof(SphereCollider)) { tag = "Ball", layer = 8 }.transform;
         Ball.position = new Vector3(0, 0.11f, 4);
         Ball.localScale = Vector3.one * 0.22f;
