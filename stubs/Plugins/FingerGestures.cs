@@ -31,13 +31,13 @@ public static class FingerGestures
         return f;
     }
 
-    private static void Send<D>(System.Action<D> raise) where D : MonoBehaviour
+    private static void Send<T>(T e) where T : FingerEvent
     {
-        foreach (var d in Object.FindObjectsOfType<D>())
+        foreach (var d in Object.FindObjectsOfType<FingerDetector<T>>())
         {
             if (d.isActiveAndEnabled)
             {
-                raise(d);
+                d.Raise(e);
             }
         }
     }
@@ -45,20 +45,20 @@ public static class FingerGestures
     public static void FingerDown(int finger, Vector2 position)
     {
         var e = new FingerDownEvent { Finger = Track(finger, position, true) };
-        Send<FingerDownDetector>(d => d.Raise(e));
+        Send(e);
     }
 
     public static void FingerMove(int finger, Vector2 position)
     {
         var e = new FingerMotionEvent { Finger = Track(finger, position, false) };
-        Send<FingerMotionDetector>(d => d.Raise(e));
+        Send(e);
     }
 
     public static void FingerUp(int finger, Vector2 position)
     {
         var e = new FingerUpEvent { Finger = Track(finger, position, false) };
         fingers.Remove(finger);
-        Send<FingerUpDetector>(d => d.Raise(e));
+        Send(e);
     }
 }
 
@@ -81,42 +81,44 @@ public class FingerUpEvent : FingerEvent
 {
 }
 
-public class FingerDownDetector : MonoBehaviour
+// What the three detectors share: the handlers of their one event, which FingerGestures raises.
+public abstract class FingerDetector<T> : MonoBehaviour where T : FingerEvent
 {
-    public event FingerEventHandler<FingerDownEvent> OnFingerDown;
+    protected FingerEventHandler<T> handlers;
 
-    internal void Raise(FingerDownEvent e)
+    internal void Raise(T e)
     {
-        if (OnFingerDown != null)
+        if (handlers != null)
         {
-            OnFingerDown(e);
+            handlers(e);
         }
     }
 }
 
-public class FingerMotionDetector : MonoBehaviour
+public class FingerDownDetector : FingerDetector<FingerDownEvent>
 {
-    public event FingerEventHandler<FingerMotionEvent> OnFingerMove;
-
-    internal void Raise(FingerMotionEvent e)
+    public event FingerEventHandler<FingerDownEvent> OnFingerDown
     {
-        if (OnFingerMove != null)
-        {
-            OnFingerMove(e);
-        }
+        add { handlers += value; }
+        remove { handlers -= value; }
     }
 }
 
-public class FingerUpDetector : MonoBehaviour
+public class FingerMotionDetector : FingerDetector<FingerMotionEvent>
 {
-    public event FingerEventHandler<FingerUpEvent> OnFingerUp;
-
-    internal void Raise(FingerUpEvent e)
+    public event FingerEventHandler<FingerMotionEvent> OnFingerMove
     {
-        if (OnFingerUp != null)
-        {
-            OnFingerUp(e);
-        }
+        add { handlers += value; }
+        remove { handlers -= value; }
+    }
+}
+
+public class FingerUpDetector : FingerDetector<FingerUpEvent>
+{
+    public event FingerEventHandler<FingerUpEvent> OnFingerUp
+    {
+        add { handlers += value; }
+        remove { handlers -= value; }
     }
 }
 
