@@ -20,7 +20,10 @@ public class CapsUnityLuaBehav : MonoBehaviour
 
     protected virtual void Awake()
     {
-        if (string.IsNullOrEmpty(InitLuaPath)) return;
+        if (string.IsNullOrEmpty(InitLuaPath))
+        {
+            return;
+        }
         if (_Loader == null || _LoaderState != GlobalLua.L)
         {
             _Loader = GlobalLua.DoString(
@@ -45,9 +48,15 @@ public class CapsUnityLuaBehav : MonoBehaviour
     /// <summary>Calls tbl[name](tbl, args...) when the table has such a function.</summary>
     private void CallLuaFuncRaw(string name, params object[] args)
     {
-        if (_LuaTable == null) return;
+        if (_LuaTable == null)
+        {
+            return;
+        }
         var func = _LuaTable[name] as BaseDynamic;
-        if (func == null) return;
+        if (func == null)
+        {
+            return;
+        }
         var fullArgs = new object[args.Length + 1];
         fullArgs[0] = _LuaTable;
         args.CopyTo(fullArgs, 1);

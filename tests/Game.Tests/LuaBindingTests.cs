@@ -11,7 +11,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// J2-J7 of JOBS.md and the dispatch rules of issue 4: each a Lua script run through the real binding.
+// Engine objects, value types, statics and enums, tweens, resources and scenes, HTTP, and the dispatch rules:
+// each a Lua script run through the real binding.
 public class LuaBindingTests : IDisposable
 {
     readonly List<string> errors = new List<string>();
@@ -38,7 +39,7 @@ public class LuaBindingTests : IDisposable
     }
 
     [Fact]
-    public void J2_ScriptReadsWritesAndCallsEngineObjects()
+    public void ScriptReadsWritesAndCallsEngineObjects()
     {
         // png: the header of a 3x2 PNG, which BytesImageSource shows as a sprite.
         var r = Lua(@"local png = clr.System.Convert.FromBase64String('iVBORw0KGgoAAAANSUhEUgAAAAMAAAAC')
@@ -60,7 +61,7 @@ local slid
 ui:GetComponent(UI.Slider).onValueChanged:AddListener(function(v) slid = v end)
 ui:GetComponent(UI.Slider).value = 0.25
 assert(slid == 0.25)
-local mat = U.Material(U.Shader.Find('Custom/J2'))
+local mat = U.Material(U.Shader.Find('Custom/Test'))
 mat:SetColor('_Tint', U.Color(0, 1, 0, 1))
 mat:SetFloat('_F', 2.5)
 mat:SetInt('_I', 3)
@@ -139,7 +140,7 @@ return go, e, rtex, copy");
     }
 
     [Fact]
-    public void J3_ValueTypesAreMadeByCallingTheTypeAndChangedInTheirContainer()
+    public void ValueTypesAreMadeByCallingTheTypeAndChangedInTheirContainer()
     {
         var r = Lua(@"
 local v = U.Vector3(3, 0, 4)
@@ -173,9 +174,9 @@ return n, v2, q, rc, c, hit");
     }
 
     [Fact]
-    public void J4_StaticsAndEnumTables()
+    public void StaticsAndEnumTables()
     {
-        string dir = Path.Combine(Path.GetTempPath(), "j4_" + Guid.NewGuid().ToString("N"));
+        string dir = Path.Combine(Path.GetTempPath(), "prefs_" + Guid.NewGuid().ToString("N"));
         string old = Environment.GetEnvironmentVariable("GAME_PERSISTENT_DATA_PATH");
         Environment.SetEnvironmentVariable("GAME_PERSISTENT_DATA_PATH", dir);
         try
@@ -215,7 +216,7 @@ return U.TextureFormat.RGBA32, U.RenderTextureFormat.ARGB32, U.RenderTextureRead
     }
 
     [Fact]
-    public void J5_TweenSequenceRunsOverFramesAndCallsBackIntoLua()
+    public void TweenSequenceRunsOverFramesAndCallsBackIntoLua()
     {
         var r = Lua(@"
 local D = clr.DG.Tweening
@@ -248,7 +249,7 @@ return go, log");
     }
 
     [Fact]
-    public void J6_ResourcesAndScenes()
+    public void ResourcesAndScenes()
     {
         var r = Lua(@"
 local R = clr.Capstones.UnityFramework.ResManager
@@ -287,7 +288,7 @@ end");
     }
 
     [Fact]
-    public void J7_HttpRequestsToALocalServer()
+    public void HttpRequestsToALocalServer()
     {
         var l = new TcpListener(IPAddress.Loopback, 0);
         l.Start();

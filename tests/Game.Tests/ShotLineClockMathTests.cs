@@ -6,7 +6,7 @@ using Capstones.LuaWrap;
 using UnityEngine;
 using Xunit;
 
-// J13 shot line, J14 match clock, J18 action maths.
+// Shot line, match clock, action maths.
 public class ShotLineClockMathTests : IDisposable
 {
     // TimeLine and the feed state are process-wide: leave the clock stopped for other tests' hubs.

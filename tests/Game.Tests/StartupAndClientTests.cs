@@ -49,6 +49,11 @@ public class StartupAndClientTests : IDisposable
     {
         // Reflective entries only, as before LuaHubClient.Init: none takes AddPointColors with one argument.
         LuaHub.RegHub(typeof(GradientText), new LuaHub.TypeHubPrecompiled_UnityEngine_UI_BaseMeshEffect(typeof(GradientText)));
+        var g = new GameObject("g").AddComponent<GradientText>();
+        Lua("(...):AddPointColors(0.5)", g);
+        Assert.Empty(g.points);
+        Assert.Single(errors);
+        errors.Clear();
         Startup("local g = clr.UnityEngine.GameObject('started'):AddComponent(clr.UnityEngine.UI.GradientText)\n g:AddPointColors(0.5)");
         Assert.Null(GameObject.Find("started"));
         EngineLoop.Step(0.02f);
@@ -129,21 +134,6 @@ public class StartupAndClientTests : IDisposable
         Assert.True(train.touchable && vr.progress == 0.25f);
         Assert.True(uv.startNumber == 1 && uv.collapseNumber == 5 && uv.needTime == 0.9f && !uv.bStetup);
         Assert.Equal(new[] { 0f, 0.5f }, gt.points.Select(p => p.scale));
-    }
-
-    [Fact]
-    public void HubTakesThePrecompiledEntryOverTheReflectiveOne()
-    {
-        EngineLoop.Reset();
-        var g = new GameObject("g").AddComponent<GradientText>();
-        LuaHub.RegHub(typeof(GradientText), new LuaHub.TypeHubPrecompiled_UnityEngine_UI_BaseMeshEffect(typeof(GradientText)));
-        Lua("(...):AddPointColors(0.5)", g);
-        Assert.Empty(g.points);
-        Assert.Single(errors);
-        LuaHubClient.Init();
-        Lua("(...):AddPointColors(0.5)", g);
-        Assert.Equal(new Color(0, 0, 0, 0), g.points.Single().color);
-        Assert.Single(errors);
     }
 
     [Fact]

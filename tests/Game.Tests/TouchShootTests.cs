@@ -8,9 +8,15 @@ using UnityEngine;
 using Xunit;
 using static TouchScene;
 
-// J9 FingerTest, J10 TrainFingerTest, J11 TriggerEventTest / BreakableObject, and the rules they rest on.
-public class TouchShootTests
+// FingerTest, TrainFingerTest, TriggerEventTest / BreakableObject, and the rules they rest on.
+public class TouchShootTests : IDisposable
 {
+    // TouchScene hooks the engine's log; a test leaves it unhooked.
+    public void Dispose()
+    {
+        Debug.LogHook = null;
+    }
+
     static readonly Vector3 GoalMid = new Vector3(0, 1.2f, 20);
 
     static void Near(Vector3 expected, Vector3 actual, float eps = 0.02f)
@@ -197,7 +203,7 @@ public class TouchShootTests
         Assert.Equal(0, f.lineRenderer.positionCount);
     }
 
-    // The job test bows right; a left bow puts the control point left.
+    // FingerTest_SwipeFromBallToGoalPlaneSubmitsShootPath bows right; a left bow puts the control point left.
     [Fact]
     public void FingerTest_ControlPointIsOnTheSideTheSwipeBowed()
     {

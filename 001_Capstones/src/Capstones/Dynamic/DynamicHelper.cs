@@ -15,6 +15,27 @@ namespace Capstones.Dynamic
 
     public static class DynamicHelper
     {
+        private static readonly Dictionary<string, Type> _FoundTypes = new Dictionary<string, Type>();
+
+        /// <summary>
+        /// The public type of that full name in any loaded assembly, or null.
+        /// </summary>
+        internal static Type FindType(string fullName)
+        {
+            Type t;
+            if (_FoundTypes.TryGetValue(fullName, out t)) { return t; }
+            foreach (var asm in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                t = asm.GetType(fullName, false);
+                if (t != null && t.IsPublic)
+                {
+                    _FoundTypes[fullName] = t;
+                    return t;
+                }
+            }
+            return null;
+        }
+
         /// <summary>
         /// A container gives its value; anything else (a BaseDynamic too) stays itself.
         /// </summary>

@@ -13,9 +13,15 @@ namespace Capstones.LuaExt
 
         public static void AddHandler(string name, BaseDynamic func)
         {
-            if (name == null || func == null) return;
+            if (name == null || func == null)
+            {
+                return;
+            }
             List<BaseDynamic> list;
-            if (!_Handlers.TryGetValue(name, out list)) _Handlers[name] = list = new List<BaseDynamic>();
+            if (!_Handlers.TryGetValue(name, out list))
+            {
+                _Handlers[name] = list = new List<BaseDynamic>();
+            }
             list.Add(func);
         }
 
@@ -23,7 +29,10 @@ namespace Capstones.LuaExt
         public static void RemoveHandler(string name, BaseDynamic func)
         {
             List<BaseDynamic> list;
-            if (name == null || func == null || !_Handlers.TryGetValue(name, out list)) return;
+            if (name == null || func == null || !_Handlers.TryGetValue(name, out list))
+            {
+                return;
+            }
             list.RemoveAll(h => h.Equals(func));
         }
 
@@ -31,8 +40,14 @@ namespace Capstones.LuaExt
         public static void TrigClrEvent(string name, params object[] args)
         {
             List<BaseDynamic> list;
-            if (name == null || !_Handlers.TryGetValue(name, out list)) return;
-            foreach (var h in list.ToArray()) h.Call(args ?? new object[0]);
+            if (name == null || !_Handlers.TryGetValue(name, out list))
+            {
+                return;
+            }
+            foreach (var h in list.ToArray())
+            {
+                h.Call(args ?? new object[0]);
+            }
         }
     }
 }

@@ -4,8 +4,8 @@ using UnityEngine;
 namespace Capstones.LuaLib
 {
     /// <summary>
-    /// Put (a subclass of) it on the scene's startup object: when the engine starts it, the Lua state
-    /// is prepared, BeforeInit runs, then the startup script named by StartupLua is required.
+    /// Put (a subclass of) it on the scene's startup object: when the engine starts it, BeforeInit
+    /// runs, then the startup script named by StartupLua is required (which prepares the Lua state).
     /// </summary>
     public class StartupAsset : MonoBehaviour
     {
@@ -17,7 +17,6 @@ namespace Capstones.LuaLib
 
         protected virtual void Start()
         {
-            if (GlobalLua.L == System.IntPtr.Zero) return;
             BeforeInit();
             GlobalLua.Require(StartupLua);
         }

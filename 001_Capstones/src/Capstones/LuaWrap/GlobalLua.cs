@@ -46,11 +46,6 @@ namespace Capstones.LuaWrap
             return Run(Encoding.UTF8.GetBytes(code), chunkName ?? code);
         }
 
-        public static object[] DoFile(string path)
-        {
-            return Run(File.ReadAllBytes(path), "@" + path);
-        }
-
         public static object[] Require(string moduleName)
         {
             var l = L;

@@ -10,8 +10,8 @@ namespace Capstones.LuaWrap
     /// The metatables of object userdata, type tables and namespace tables, and the dispatch they
     /// run. Index walks the runtime type and then its base types: at each level the precompiled
     /// Holder entry, then the precompiled Methods entry; after that the reflective path. A client
-    /// hub (LuaHub) registered for the type answers before all of them. Every function here
-    /// catches and logs, so nothing is thrown into the native code.
+    /// hub (LuaHub) registered for the type answers before all of them. Every function Lua calls
+    /// here runs through Guard, which catches and logs, so nothing is thrown into the native code.
     /// </summary>
     internal static class LuaMeta
     {
@@ -25,11 +25,30 @@ namespace Capstones.LuaWrap
             Fn("__index", TypeIndex), Fn("__newindex", TypeNewIndex), Fn("__call", TypeCall), Fn("__tostring", TypeToString),
         };
         internal static readonly KeyValuePair<string, LuaCoreLib.CFunction>[] NsFuncs = { Fn("__index", NsIndex) };
-        private static readonly LuaCoreLib.CFunction _Thunk = CallableThunk;
+        private static readonly LuaCoreLib.CFunction _Thunk = Guard(CallableThunk);
 
         private static KeyValuePair<string, LuaCoreLib.CFunction> Fn(string name, LuaCoreLib.CFunction f)
         {
-            return new KeyValuePair<string, LuaCoreLib.CFunction>(name, f);
+            return new KeyValuePair<string, LuaCoreLib.CFunction>(name, Guard(f));
+        }
+
+        /// <summary>
+        /// f, logging what it throws (and then giving no results) instead of throwing it.
+        /// </summary>
+        private static LuaCoreLib.CFunction Guard(LuaCoreLib.CFunction f)
+        {
+            return l =>
+            {
+                try
+                {
+                    return f(l);
+                }
+                catch (Exception e)
+                {
+                    LuaStateHelper.LogError(l, e);
+                    return 0;
+                }
+            };
         }
 
         internal static int NewMeta(IntPtr l, KeyValuePair<string, LuaCoreLib.CFunction>[] funcs)
@@ -46,32 +65,17 @@ namespace Capstones.LuaWrap
         #region Objects
         private static int ObjIndex(IntPtr l)
         {
-            try
-            {
-                object raw = LuaTransHelper.GetObject(l, 1);
-                string key = LuaTransHelper.GetLua(l, 2) as string;
-                if (raw == null || key == null) { LuaCoreLib.pushnil(l); return 1; }
-                return Index(l, Unwrap(raw).GetType(), raw, key);
-            }
-            catch (Exception e)
-            {
-                LuaStateHelper.LogError(l, e);
-                return 0;
-            }
+            object raw = LuaTransHelper.GetObject(l, 1);
+            string key = LuaTransHelper.GetLua(l, 2) as string;
+            if (raw == null || key == null) { LuaCoreLib.pushnil(l); return 1; }
+            return Index(l, Unwrap(raw).GetType(), raw, key);
         }
 
         private static int ObjNewIndex(IntPtr l)
         {
-            try
-            {
-                object raw = LuaTransHelper.GetObject(l, 1);
-                string key = LuaTransHelper.GetLua(l, 2) as string;
-                if (raw != null && key != null) { NewIndex(l, Unwrap(raw).GetType(), raw, key); }
-            }
-            catch (Exception e)
-            {
-                LuaStateHelper.LogError(l, e);
-            }
+            object raw = LuaTransHelper.GetObject(l, 1);
+            string key = LuaTransHelper.GetLua(l, 2) as string;
+            if (raw != null && key != null) { NewIndex(l, Unwrap(raw).GetType(), raw, key); }
             return 0;
         }
 
@@ -80,44 +84,22 @@ namespace Capstones.LuaWrap
         /// </summary>
         private static int ObjCall(IntPtr l)
         {
-            try
-            {
-                object raw = LuaTransHelper.GetObject(l, 1);
-                if (raw is Delegate) { return Invoke(l, ClrTypeCore.Get(raw.GetType()).GetMethodCore("Invoke"), raw); }
-                LuaStateHelper.LogError(l, "cannot call " + raw);
-            }
-            catch (Exception e)
-            {
-                LuaStateHelper.LogError(l, e);
-            }
+            object raw = LuaTransHelper.GetObject(l, 1);
+            if (raw is Delegate) { return Invoke(l, ClrTypeCore.Get(raw.GetType()).GetMethodCore("Invoke"), raw); }
+            LuaStateHelper.LogError(l, "cannot call " + raw);
             return 0;
         }
 
         private static int ObjGc(IntPtr l)
         {
-            try
-            {
-                LuaTransHelper.ReleaseObject(l, 1);
-            }
-            catch (Exception e)
-            {
-                LuaStateHelper.LogError(l, e);
-            }
+            LuaTransHelper.ReleaseObject(l, 1);
             return 0;
         }
 
         private static int ObjToString(IntPtr l)
         {
-            try
-            {
-                LuaCoreLib.pushstring(l, Convert.ToString(LuaTransHelper.GetObject(l, 1)));
-                return 1;
-            }
-            catch (Exception e)
-            {
-                LuaStateHelper.LogError(l, e);
-                return 0;
-            }
+            LuaCoreLib.pushstring(l, Convert.ToString(LuaTransHelper.GetObject(l, 1)));
+            return 1;
         }
 
         private static object Unwrap(object raw)
@@ -130,32 +112,17 @@ namespace Capstones.LuaWrap
         #region Types
         private static int TypeIndex(IntPtr l)
         {
-            try
-            {
-                Type t = LuaTransHelper.GetTableType(l, 1);
-                string key = LuaTransHelper.GetLua(l, 2) as string;
-                if (t == null || key == null) { LuaCoreLib.pushnil(l); return 1; }
-                return Index(l, t, null, key);
-            }
-            catch (Exception e)
-            {
-                LuaStateHelper.LogError(l, e);
-                return 0;
-            }
+            Type t = LuaTransHelper.GetTableType(l, 1);
+            string key = LuaTransHelper.GetLua(l, 2) as string;
+            if (t == null || key == null) { LuaCoreLib.pushnil(l); return 1; }
+            return Index(l, t, null, key);
         }
 
         private static int TypeNewIndex(IntPtr l)
         {
-            try
-            {
-                Type t = LuaTransHelper.GetTableType(l, 1);
-                string key = LuaTransHelper.GetLua(l, 2) as string;
-                if (t != null && key != null) { NewIndex(l, t, null, key); }
-            }
-            catch (Exception e)
-            {
-                LuaStateHelper.LogError(l, e);
-            }
+            Type t = LuaTransHelper.GetTableType(l, 1);
+            string key = LuaTransHelper.GetLua(l, 2) as string;
+            if (t != null && key != null) { NewIndex(l, t, null, key); }
             return 0;
         }
 
@@ -165,30 +132,14 @@ namespace Capstones.LuaWrap
         /// </summary>
         private static int TypeCall(IntPtr l)
         {
-            try
-            {
-                Type t = LuaTransHelper.GetTableType(l, 1);
-                return Invoke(l, ClrTypeCore.Get(t), null);
-            }
-            catch (Exception e)
-            {
-                LuaStateHelper.LogError(l, e);
-                return 0;
-            }
+            Type t = LuaTransHelper.GetTableType(l, 1);
+            return Invoke(l, ClrTypeCore.Get(t), null);
         }
 
         private static int TypeToString(IntPtr l)
         {
-            try
-            {
-                LuaCoreLib.pushstring(l, Convert.ToString(LuaTransHelper.GetTableType(l, 1)));
-                return 1;
-            }
-            catch (Exception e)
-            {
-                LuaStateHelper.LogError(l, e);
-                return 0;
-            }
+            LuaCoreLib.pushstring(l, Convert.ToString(LuaTransHelper.GetTableType(l, 1)));
+            return 1;
         }
         #endregion
 
@@ -270,24 +221,16 @@ namespace Capstones.LuaWrap
         /// </summary>
         private static int CallableThunk(IntPtr l)
         {
-            try
+            int self = LuaCoreLib.lua_upvalueindex(1);
+            var core = _Cores[(int)LuaCoreLib.tonumber(l, LuaCoreLib.lua_upvalueindex(2))];
+            bool isStatic = LuaCoreLib.type(l, self) == LuaCoreLib.LUA_TTABLE;
+            object target = isStatic ? null : LuaTransHelper.GetObject(l, self);
+            if (isStatic || LuaCoreLib.gettop(l) == 0 || LuaCoreLib.rawequal(l, 1, self) == 0)
             {
-                int self = LuaCoreLib.lua_upvalueindex(1);
-                var core = _Cores[(int)LuaCoreLib.tonumber(l, LuaCoreLib.lua_upvalueindex(2))];
-                bool isStatic = LuaCoreLib.type(l, self) == LuaCoreLib.LUA_TTABLE;
-                object target = isStatic ? null : LuaTransHelper.GetObject(l, self);
-                if (isStatic || LuaCoreLib.gettop(l) == 0 || LuaCoreLib.rawequal(l, 1, self) == 0)
-                {
-                    LuaCoreLib.pushvalue(l, self);
-                    LuaCoreLib.insert(l, 1);
-                }
-                return Invoke(l, core, target);
+                LuaCoreLib.pushvalue(l, self);
+                LuaCoreLib.insert(l, 1);
             }
-            catch (Exception e)
-            {
-                LuaStateHelper.LogError(l, e);
-                return 0;
-            }
+            return Invoke(l, core, target);
         }
 
         /// <summary>
@@ -319,25 +262,13 @@ namespace Capstones.LuaWrap
         #region Namespaces (clr)
         private static readonly Dictionary<IntPtr, string> _NsNames = new Dictionary<IntPtr, string>();
         private static readonly Dictionary<string, int> _NsRefs = new Dictionary<string, int>();
-        private static readonly Dictionary<string, Type> _FoundTypes = new Dictionary<string, Type>();
         private static HashSet<string> _Namespaces;
         private static int _NsAsmCount;
         private static readonly HashSet<string> _RefsLoaded = new HashSet<string>();
 
         internal static void PushNamespace(IntPtr l, string name)
         {
-            int r;
-            if (_NsRefs.TryGetValue(name, out r))
-            {
-                LuaCoreLib.rawgeti(l, LuaCoreLib.LUA_REGISTRYINDEX, r);
-                return;
-            }
-            LuaCoreLib.newtable(l);
-            LuaCoreLib.rawgeti(l, LuaCoreLib.LUA_REGISTRYINDEX, LuaTransHelper.NsMetaRef);
-            LuaCoreLib.setmetatable(l, -2);
-            _NsNames[LuaCoreLib.topointer(l, -1)] = name;
-            LuaCoreLib.pushvalue(l, -1);
-            _NsRefs[name] = LuaCoreLib.luaL_ref(l, LuaCoreLib.LUA_REGISTRYINDEX);
+            LuaTransHelper.PushCachedTable(l, name, _NsRefs, _NsNames, LuaTransHelper.NsMetaRef);
         }
 
         /// <summary>
@@ -346,47 +277,23 @@ namespace Capstones.LuaWrap
         /// </summary>
         private static int NsIndex(IntPtr l)
         {
-            try
+            string ns;
+            string key = LuaTransHelper.GetLua(l, 2) as string;
+            if (key == null || !_NsNames.TryGetValue(LuaCoreLib.topointer(l, 1), out ns)) { return 0; }
+            string full = ns.Length == 0 ? key : ns + "." + key;
+            for (int pass = 0; pass < 2; ++pass)
             {
-                string ns;
-                string key = LuaTransHelper.GetLua(l, 2) as string;
-                if (key == null || !_NsNames.TryGetValue(LuaCoreLib.topointer(l, 1), out ns)) { return 0; }
-                string full = ns.Length == 0 ? key : ns + "." + key;
-                for (int pass = 0; pass < 2; ++pass)
-                {
-                    Type t = FindType(full);
-                    if (t != null) { LuaTransHelper.PushType(l, t); }
-                    else if (IsNamespace(full)) { PushNamespace(l, full); }
-                    else if (pass == 0 && LoadReferenced()) { continue; }
-                    else { return 0; }
-                    break;
-                }
-                LuaCoreLib.pushvalue(l, 2);
-                LuaCoreLib.pushvalue(l, -2);
-                LuaCoreLib.rawset(l, 1);
-                return 1;
+                Type t = DynamicHelper.FindType(full);
+                if (t != null) { LuaTransHelper.PushType(l, t); }
+                else if (IsNamespace(full)) { PushNamespace(l, full); }
+                else if (pass == 0 && LoadReferenced()) { continue; }
+                else { return 0; }
+                break;
             }
-            catch (Exception e)
-            {
-                LuaStateHelper.LogError(l, e);
-                return 0;
-            }
-        }
-
-        private static Type FindType(string full)
-        {
-            Type t;
-            if (_FoundTypes.TryGetValue(full, out t)) { return t; }
-            foreach (var asm in AppDomain.CurrentDomain.GetAssemblies())
-            {
-                t = asm.GetType(full, false);
-                if (t != null && t.IsPublic)
-                {
-                    _FoundTypes[full] = t;
-                    return t;
-                }
-            }
-            return null;
+            LuaCoreLib.pushvalue(l, 2);
+            LuaCoreLib.pushvalue(l, -2);
+            LuaCoreLib.rawset(l, 1);
+            return 1;
         }
 
         private static bool IsNamespace(string full)

@@ -178,18 +178,27 @@ namespace Capstones.LuaWrap
         /// </summary>
         internal static void PushType(IntPtr l, Type t)
         {
+            PushCachedTable(l, t, _TypeTableRefs, _TableTypes, TypeMetaRef);
+        }
+
+        /// <summary>
+        /// The one table kept in the registry for key, made on first use with the metatable metaRef;
+        /// keysByTable gives the key back from the table.
+        /// </summary>
+        internal static void PushCachedTable<T>(IntPtr l, T key, Dictionary<T, int> refs, Dictionary<IntPtr, T> keysByTable, int metaRef)
+        {
             int r;
-            if (_TypeTableRefs.TryGetValue(t, out r))
+            if (refs.TryGetValue(key, out r))
             {
                 LuaCoreLib.rawgeti(l, LuaCoreLib.LUA_REGISTRYINDEX, r);
                 return;
             }
             LuaCoreLib.newtable(l);
-            LuaCoreLib.rawgeti(l, LuaCoreLib.LUA_REGISTRYINDEX, TypeMetaRef);
+            LuaCoreLib.rawgeti(l, LuaCoreLib.LUA_REGISTRYINDEX, metaRef);
             LuaCoreLib.setmetatable(l, -2);
-            _TableTypes[LuaCoreLib.topointer(l, -1)] = t;
+            keysByTable[LuaCoreLib.topointer(l, -1)] = key;
             LuaCoreLib.pushvalue(l, -1);
-            _TypeTableRefs[t] = LuaCoreLib.luaL_ref(l, LuaCoreLib.LUA_REGISTRYINDEX);
+            refs[key] = LuaCoreLib.luaL_ref(l, LuaCoreLib.LUA_REGISTRYINDEX);
         }
 
         internal static string ErrorText(IntPtr l, int index)

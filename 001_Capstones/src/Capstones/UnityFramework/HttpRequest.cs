@@ -46,7 +46,10 @@ namespace Capstones.UnityFramework
                 var sb = new StringBuilder();
                 foreach (var kvp in _Data)
                 {
-                    if (sb.Length > 0) sb.Append('&');
+                    if (sb.Length > 0)
+                    {
+                        sb.Append('&');
+                    }
                     sb.Append(Uri.EscapeDataString(kvp.Key)).Append('=').Append(Uri.EscapeDataString(Convert.ToString(kvp.Value, CultureInfo.InvariantCulture) ?? ""));
                 }
                 return Encoding.UTF8.GetBytes(sb.ToString());
@@ -96,7 +99,10 @@ namespace Capstones.UnityFramework
         /// </summary>
         public void StartRequest()
         {
-            if (_Cancel != null) return;
+            if (_Cancel != null)
+            {
+                return;
+            }
             _Cancel = new CancellationTokenSource();
             var token = _Cancel.Token;
             string url = _Url;
@@ -133,7 +139,10 @@ namespace Capstones.UnityFramework
                 {
                     using (var resp = await _Client.SendAsync(req, token))
                     {
-                        if (!resp.IsSuccessStatusCode) _Error = "HTTP " + (int)resp.StatusCode + " " + resp.ReasonPhrase;
+                        if (!resp.IsSuccessStatusCode)
+                        {
+                            _Error = "HTTP " + (int)resp.StatusCode + " " + resp.ReasonPhrase;
+                        }
                     }
                 }
                 catch (OperationCanceledException)
@@ -155,7 +164,10 @@ namespace Capstones.UnityFramework
         /// <summary>Cancels a request still running; it is then done with the error "Request stopped.".</summary>
         public void StopRequest()
         {
-            if (_Cancel != null && !_IsDone) _Cancel.Cancel();
+            if (_Cancel != null && !_IsDone)
+            {
+                _Cancel.Cancel();
+            }
         }
     }
 }

@@ -4,6 +4,7 @@ using System.IO;
 using System.Reflection;
 using System.Text.Json;
 using System.Text.Json.Serialization;
+using Capstones.Dynamic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Object = UnityEngine.Object;
@@ -55,9 +56,15 @@ namespace Capstones.UnityFramework
         /// <summary>Null when the file is missing or its content is not of the type asked for.</summary>
         public static Object LoadRes(string path, Type type)
         {
-            if (string.IsNullOrEmpty(path)) return null;
+            if (string.IsNullOrEmpty(path))
+            {
+                return null;
+            }
             string file = Path.Combine(AppContext.BaseDirectory, path);
-            if (!File.Exists(file)) return null;
+            if (!File.Exists(file))
+            {
+                return null;
+            }
             Object res;
             string ext = Path.GetExtension(file).ToLowerInvariant();
             if (ext == ".asset")
@@ -72,7 +79,10 @@ namespace Capstones.UnityFramework
             {
                 return null;
             }
-            if (res == null || type != null && !type.IsInstanceOfType(res)) return null;
+            if (res == null || type != null && !type.IsInstanceOfType(res))
+            {
+                return null;
+            }
             res.name = Path.GetFileNameWithoutExtension(file);
             return res;
         }
@@ -83,29 +93,51 @@ namespace Capstones.UnityFramework
             {
                 var root = doc.RootElement;
                 JsonElement cls;
-                if (root.TryGetProperty("class", out cls)) type = FindType(cls.GetString()) ?? type;
-                if (type == null || !typeof(ScriptableObject).IsAssignableFrom(type)) return null;
+                if (root.TryGetProperty("class", out cls))
+                {
+                    type = FindType(cls.GetString()) ?? type;
+                }
+                if (type == null || !typeof(ScriptableObject).IsAssignableFrom(type))
+                {
+                    return null;
+                }
                 var obj = ScriptableObject.CreateInstance(type);
                 foreach (var prop in root.EnumerateObject())
                 {
                     var fi = type.GetField(prop.Name, BindingFlags.Instance | BindingFlags.Public);
-                    if (fi != null && !fi.IsInitOnly) fi.SetValue(obj, prop.Value.Deserialize(fi.FieldType, _JsonOptions));
+                    if (fi != null && !fi.IsInitOnly)
+                    {
+                        fi.SetValue(obj, prop.Value.Deserialize(fi.FieldType, _JsonOptions));
+                    }
                 }
                 return obj;
             }
         }
 
+        /// <summary>The public type of that full name, else the ScriptableObject type of that short name.</summary>
         private static Type FindType(string name)
         {
-            if (string.IsNullOrEmpty(name)) return null;
+            if (string.IsNullOrEmpty(name))
+            {
+                return null;
+            }
+            var t = DynamicHelper.FindType(name);
+            if (t != null)
+            {
+                return t;
+            }
             foreach (var asm in AppDomain.CurrentDomain.GetAssemblies())
             {
-                var t = asm.GetType(name);
-                if (t != null) return t;
-                if (asm.IsDynamic) continue;
+                if (asm.IsDynamic)
+                {
+                    continue;
+                }
                 foreach (var et in asm.GetExportedTypes())
                 {
-                    if (et.Name == name && typeof(ScriptableObject).IsAssignableFrom(et)) return et;
+                    if (et.Name == name && typeof(ScriptableObject).IsAssignableFrom(et))
+                    {
+                        return et;
+                    }
                 }
             }
             return null;
@@ -129,7 +161,10 @@ namespace Capstones.UnityFramework
             if (cacheOldScene)
             {
                 GameObject old;
-                if (_CachedScenes.TryGetValue(Application.loadedLevelName, out old)) Object.Destroy(old);
+                if (_CachedScenes.TryGetValue(Application.loadedLevelName, out old))
+                {
+                    Object.Destroy(old);
+                }
                 var pack = PackSceneObj();
                 DontDestroyOnLoad(pack);
                 pack.SetActive(false);
@@ -175,31 +210,52 @@ namespace Capstones.UnityFramework
         /// </summary>
         private static void SwitchScene(string sceneName)
         {
-            foreach (var go in SceneManager.GetActiveScene().GetRootGameObjects()) Object.Destroy(go);
+            foreach (var go in SceneManager.GetActiveScene().GetRootGameObjects())
+            {
+                Object.Destroy(go);
+            }
             Application.loadedLevelName = sceneName;
             GameObject pack;
-            if (sceneName == null || !_CachedScenes.TryGetValue(sceneName, out pack)) return;
+            if (sceneName == null || !_CachedScenes.TryGetValue(sceneName, out pack))
+            {
+                return;
+            }
             _CachedScenes.Remove(sceneName);
             _DontDestroyObjs.Remove(pack);
-            if (pack == null) return;
-            for (int i = pack.transform.childCount - 1; i >= 0; --i) pack.transform.GetChild(i).SetParent(null, true);
+            if (pack == null)
+            {
+                return;
+            }
+            for (int i = pack.transform.childCount - 1; i >= 0; --i)
+            {
+                pack.transform.GetChild(i).SetParent(null, true);
+            }
             Object.Destroy(pack);
         }
 
         /// <summary>Keeps the object (its root object) across scene loads; DestroyAll still removes it.</summary>
         public static void DontDestroyOnLoad(Object obj)
         {
-            if (obj == null) return;
+            if (obj == null)
+            {
+                return;
+            }
             Object.DontDestroyOnLoad(obj);
             var go = RootOf(obj);
-            if (go != null && !_DontDestroyObjs.Contains(go)) _DontDestroyObjs.Add(go);
+            if (go != null && !_DontDestroyObjs.Contains(go))
+            {
+                _DontDestroyObjs.Add(go);
+            }
         }
 
         /// <summary>Marks every root object there is now as saved: DestroyAll leaves saved objects alone.</summary>
         public static void SaveCurObjects()
         {
             _SavedObjs.Clear();
-            foreach (var go in CurObjects()) _SavedObjs.Add(go);
+            foreach (var go in CurObjects())
+            {
+                _SavedObjs.Add(go);
+            }
         }
 
         /// <summary>Lets DestroyAll remove this object even if SaveCurObjects saved it; true if it was saved.</summary>
@@ -214,7 +270,10 @@ namespace Capstones.UnityFramework
         {
             foreach (var go in CurObjects())
             {
-                if (!_SavedObjs.Contains(go)) Object.Destroy(go);
+                if (!_SavedObjs.Contains(go))
+                {
+                    Object.Destroy(go);
+                }
             }
             _DontDestroyObjs.RemoveAll(go => !_SavedObjs.Contains(go));
             _CachedScenes.Clear();
@@ -241,7 +300,10 @@ namespace Capstones.UnityFramework
             }
             foreach (var go in roots)
             {
-                if (Array.IndexOf(sceneObjs, go) < 0) packed.dialogObjs.Add(go);
+                if (Array.IndexOf(sceneObjs, go) < 0)
+                {
+                    packed.dialogObjs.Add(go);
+                }
             }
             packed.sceneObj = Pack(sceneObjs);
             return packed;
@@ -252,7 +314,10 @@ namespace Capstones.UnityFramework
             var pack = new GameObject(Application.loadedLevelName + "(Packed)");
             foreach (var go in objs)
             {
-                if (go != null && go != pack) go.transform.SetParent(pack.transform, true);
+                if (go != null && go != pack)
+                {
+                    go.transform.SetParent(pack.transform, true);
+                }
             }
             return pack;
         }
@@ -263,7 +328,10 @@ namespace Capstones.UnityFramework
             int uiMask = 1 << LayerMask.NameToLayer("UI");
             foreach (var cam in Camera.allCameras)
             {
-                if (cam.cullingMask == uiMask) return cam;
+                if (cam.cullingMask == uiMask)
+                {
+                    return cam;
+                }
             }
             return null;
         }
@@ -299,7 +367,10 @@ namespace Capstones.UnityFramework
         public static string[] GetDistributeFlags()
         {
             var asset = LoadRes("Assets/Resources/DistributeFlags.txt") as TextAsset;
-            if (asset == null) return new string[0];
+            if (asset == null)
+            {
+                return new string[0];
+            }
             return asset.text.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
         }
 
@@ -316,7 +387,10 @@ namespace Capstones.UnityFramework
             var list = new List<GameObject>(SceneManager.GetActiveScene().GetRootGameObjects());
             foreach (var go in _DontDestroyObjs)
             {
-                if (!list.Contains(go)) list.Add(go);
+                if (!list.Contains(go))
+                {
+                    list.Add(go);
+                }
             }
             return list;
         }

@@ -27,7 +27,7 @@ namespace Capstones.LuaLib
 		}
 
 		/// <summary>
-		/// A client object from the Lua stack; an object of another type throws InvalidCastException.
+		/// A client object from the Lua stack; null when the value there is of another type.
 		/// </summary>
 		public static void GetLua<T>(IntPtr l, int index, out T val)
 		{
