@@ -106,8 +106,12 @@ public partial class LuaPrecompiledPropertyHolder
                 DG.Tweening.Sequence r2 = DG.Tweening.TweenSettingsExtensions.AppendCallback(s, dr2);
                 LuaTransHelper.PushLua(l, r2);
             }
-            // When the callback is neither a TweenCallback nor a BaseDynamic, nothing is appended
-            // and nothing is pushed, yet the call still reports success.
+            else
+            {
+                // Neither a TweenCallback nor a BaseDynamic: false hands the call on to the
+                // reflective path.
+                return false;
+            }
             return true;
         }
     }

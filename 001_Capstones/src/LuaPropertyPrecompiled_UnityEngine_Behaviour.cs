@@ -25,7 +25,7 @@ public partial class LuaPrecompiledPropertyHolder
 {
     // -------- [UnityEngine.Component] --------
 
-    private class LuaPropertyPrecompiled_UnityEngine_Component : LuaPropertyPrecompiled_UnityEngine_Object
+    public class LuaPropertyPrecompiled_UnityEngine_Component : LuaPropertyPrecompiled_UnityEngine_Object
     {
         /// <summary>
         /// Component exposes the same gameObject and transform keys as GameObject, so a script can
@@ -69,11 +69,11 @@ public partial class LuaPrecompiledPropertyHolder
 
     // -------- [UnityEngine.Behaviour] --------
 
-    public class LuaPropertyPrecompiled_UnityEngine_Behaviour : LuaPropertyPrecompiled_UnityEngine_Object
+    public class LuaPropertyPrecompiled_UnityEngine_Behaviour : LuaPropertyPrecompiled_UnityEngine_Component
     {
         /// <summary>
         /// FxPro and Text derive from this class, so they inherit the "enabled" key together with
-        /// the Object methods.
+        /// the Component keys and the Object methods.
         /// </summary>
         public LuaPropertyPrecompiled_UnityEngine_Behaviour()
         {

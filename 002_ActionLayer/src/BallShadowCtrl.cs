@@ -6,7 +6,7 @@ using UnityEngine;
 public class BallShadowCtrl : MonoBehaviour
 {
 	// Variables
-	public Color color = new Color(22,32,19);
+	public Color color = new Color(22/255f,32/255f,19/255f);
 	
 	//Hidden Variables
 	public Vector3 lightDirection;

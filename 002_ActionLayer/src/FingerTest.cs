@@ -18,8 +18,9 @@ public class FingerTest : MonoBehaviour
         {
             if (_ball == null)
             {
-                // The lookup by tag is lazy and cached. It throws if no object is tagged Ball.
-                _ball = GameObject.FindWithTag("Ball").transform;
+                // The lookup by tag is lazy and cached. It gives null if no object is tagged Ball.
+                var ballObject = GameObject.FindWithTag("Ball");
+                _ball = ballObject != null ? ballObject.transform : null;
             }
             return _ball;
         }
@@ -415,6 +416,7 @@ public class FingerTest : MonoBehaviour
                 // The end point is replaced by the projected GoalPlane hit, so the shot lands on
                 // the goal plane and not at the raw finger position.
                 ScreenEndPoint = ScreenPointToCanvasPoint(Camera.main.WorldToScreenPoint(hitPoint));
+                WorldEndPoint = hitPoint;
                 touchEnd = true;
                 break;
             }
@@ -481,9 +483,9 @@ public class FingerTest : MonoBehaviour
         var SE = E - S;
         //计算SE向量与STangent夹角的绝对值
         var a = Vector2.Angle(SE, STangent);
-        // ScreenToWorldPoint is given canvas coordinates with z of ScreenEndPoint, so b only caps
-        // the bend angle, which is limited to MaxAlpha degrees.
-        var bv = Camera.main.ScreenToWorldPoint(ScreenEndPoint) - ball.position;
+        // b caps the bend angle at half the ball's distance to the goal-plane end, in degrees, and
+        // at MaxAlpha.
+        var bv = WorldEndPoint - ball.position;
         var b = Mathf.Min(MaxAlpha, bv.magnitude * 0.5f);
         // The bend angle is the smaller of the swipe's start angle and the cap. Beta equals alpha,
         // so triangle SGE is isosceles.
@@ -598,6 +600,7 @@ public class FingerTest : MonoBehaviour
     private Vector3 ScreenStartPoint;
     private Vector3 ScreenControlPoint;
     private Vector3 ScreenEndPoint;
+    private Vector3 WorldEndPoint;
 
     private float alpha;    //SGE中alpha角的值
     private float beta; //SGE中beta角的值
@@ -665,8 +668,8 @@ public class GeometryUtil
     {
         var v0 = b - a;
         var v1 = c - b;
-        // Clamp01 discards obtuse turns: a negative cosine becomes 0, so the angle is at most 90°.
-        var angle = Mathf.Acos(Mathf.Clamp01((Dot(v0, v1) / (v0.magnitude * v1.magnitude))));
+        // The cosine is clamped to [-1, 1] so rounding cannot make Acos return NaN.
+        var angle = Mathf.Acos(Mathf.Clamp((Dot(v0, v1) / (v0.magnitude * v1.magnitude)), -1f, 1f));
         var cross = Cross(v0, v1);
         return cross >= 0 ? angle : -angle;
     }

@@ -30,8 +30,9 @@ public class TrainFingerTest : MonoBehaviour
             if (_ball == null)
             {
                 // The ball is looked up lazily and cached. A destroyed ball compares equal to null
-                // in Unity, so it is found again.
-                _ball = GameObject.FindWithTag("Ball").transform;
+                // in Unity, so it is found again. With no ball yet, it stays null.
+                GameObject ballObject = GameObject.FindWithTag("Ball");
+                _ball = ballObject != null ? ballObject.transform : null;
             }
             return _ball;
         }
@@ -54,6 +55,7 @@ public class TrainFingerTest : MonoBehaviour
     private Vector3 ScreenStartPoint;
     private Vector3 ScreenControlPoint;
     private Vector3 ScreenEndPoint;
+    private Vector3 WorldEndPoint;
     private float alpha;
     private float beta;
     private bool isLeft;
@@ -454,6 +456,7 @@ public class TrainFingerTest : MonoBehaviour
                 // The end point becomes the goal-plane hit seen from the camera, not the raw
                 // finger end. Hits below the ground are first lifted to y 0.
                 ScreenEndPoint = ScreenPointToCanvasPoint(Camera.main.WorldToScreenPoint(hitPoint));
+                WorldEndPoint = hitPoint;
                 isHitGoalPlane = true;
                 break;
             }
@@ -512,7 +515,7 @@ public class TrainFingerTest : MonoBehaviour
 
         Vector3 SE = E - S;
         float alpha = Vector2.Angle(SE, SF);
-        Vector3 ES = Camera.main.ScreenToWorldPoint(ScreenEndPoint) - ball.transform.position;
+        Vector3 ES = WorldEndPoint - ball.transform.position;
         // alpha is in degrees here. It is capped at MaxAlpha and at half of ES's length. For
         // example, a length of 12 caps it at min(10, 6) = 6°.
         alpha = Mathf.Min(alpha, Mathf.Min(MaxAlpha, ES.magnitude * 0.5f));

@@ -21,8 +21,10 @@ public class ReflectAnalyze : MonoBehaviour
         foreach (Assembly assembly in assemblies)
         {
             // GetTypes throws ReflectionTypeLoadException if any type in the assembly fails to
-            // load, which stops the whole dump.
-            Type[] types = assembly.GetTypes();
+            // load; the types that did load are dumped.
+            Type[] types;
+            try { types = assembly.GetTypes(); }
+            catch (ReflectionTypeLoadException e) { types = Array.FindAll(e.Types, t => t != null); }
             allTypes.UnionWith(types);
             foreach (Type type in types)
             {

@@ -147,9 +147,9 @@ public class UVSpriteAnim : MonoBehaviour {
     public void PlayCrossAnimationBySpeed(int startNumber, float speed, float durationTime, int endNumber)
     {
         this.startNumber = startNumber;
+        this.needTime = durationTime;
         Init();
-        // Overrides the speed that Init derived from collapseNumber and needTime; needTime is left
-        // as before, and durationTime is not used.
+        // Overrides the speed that Init derived from collapseNumber and needTime.
         this.mPerOffset = speed;
         this.endNumber = endNumber;
         bStetup = true;

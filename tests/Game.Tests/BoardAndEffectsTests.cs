@@ -1,5 +1,8 @@
 using System;
 using System.IO;
+using System.Reflection;
+using System.Reflection.Emit;
+using System.Runtime.Loader;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -120,14 +123,16 @@ public class BoardAndEffectsTests
         a.PlayCrossAnimation(3, 15, 0.5f);
         EngineLoop.Step(0.75f);
         Assert.Equal(0.2f, img.uvRect.y, 4); // (10 - (1.5 - 1 + 0.3) * 10) * 0.1
-        a.PlayCrossAnimationBySpeed(1, 0.8f, 9f, 4);
+        a.PlayCrossAnimationBySpeed(1, 0.8f, 1.5f, 4);
         EngineLoop.Step(0.25f);
         Assert.Equal(0.3f, img.uvRect.y, 4); // 0.25 * 0.8 + 0.1
         a.Stop();
         EngineLoop.Step(0.5f);
         Assert.Equal(0.3f, img.uvRect.y, 4);
         a.Play();
-        EngineLoop.Step(0.5f);
+        EngineLoop.Step(0.25f);
+        Assert.Equal(0.9f, img.uvRect.y, 4); // 1 * 0.8 + 0.1, still inside the 1.5 s asked for
+        EngineLoop.Step(0.75f);
         Assert.Equal(0.6f, img.uvRect.y, 4); // (10 - 4) * 0.1
         a.SetDefaultValue(5);
         Assert.Equal(0.5f, img.uvRect.y, 4);
@@ -151,7 +156,7 @@ public class BoardAndEffectsTests
         EngineLoop.Step(0.1f);
         var m = smr.materials[1];
         Assert.True((Vector3)m.GetVector("_LightDirection") == new Vector3(0, -1, 0));
-        Assert.Equal(new Color(22, 32, 19), m.GetColor("_MainTint"));
+        Assert.Equal(new Color(22 / 255f, 32 / 255f, 19 / 255f), m.GetColor("_MainTint"));
         ctrl.color = new Color(1, 0, 0);
         EngineLoop.Step(0.1f);
         Assert.Equal(new Color(1, 0, 0), m.GetColor("_MainTint"));
@@ -216,10 +221,25 @@ public class BoardAndEffectsTests
         Environment.SetEnvironmentVariable("GAME_PERSISTENT_DATA_PATH", dir);
         try
         {
+            // A loaded assembly with one type whose base is in an assembly that is not there.
+            var missing = new PersistedAssemblyBuilder(new AssemblyName("MissingAssembly"), typeof(object).Assembly);
+            var missingBase = missing.DefineDynamicModule("MissingAssembly").DefineType("MissingBase", TypeAttributes.Public);
+            missingBase.CreateType();
+            var partly = new PersistedAssemblyBuilder(new AssemblyName("PartlyLoadable"), typeof(object).Assembly);
+            var module = partly.DefineDynamicModule("PartlyLoadable");
+            module.DefineType("Loadable", TypeAttributes.Public).CreateType();
+            module.DefineType("Unloadable", TypeAttributes.NotPublic, missingBase).CreateType();
+            var image = new MemoryStream();
+            partly.Save(image);
+            image.Position = 0;
+            AssemblyLoadContext.Default.LoadFromStream(image);
+
             EngineLoop.Reset();
             new GameObject("Dump", typeof(ReflectAnalyze));
             EngineLoop.Step(0.1f);
-            Assert.Contains("ReflectAnalyze" + Environment.NewLine, File.ReadAllText(Path.Combine(dir, "ReflectedTypes.txt")));
+            string types = File.ReadAllText(Path.Combine(dir, "ReflectedTypes.txt"));
+            Assert.Contains("ReflectAnalyze" + Environment.NewLine, types);
+            Assert.Contains(Environment.NewLine + "Loadable" + Environment.NewLine, types);
             string members = File.ReadAllText(Path.Combine(dir, "ReflectedMembers.txt"));
             Assert.Contains("ctor static ReflectAnalyze Void .ctor()", members);
             Assert.Contains("prop static UnityEngine.Time Single timeScale", members);

@@ -19,6 +19,9 @@ public class TouchShootTests : IDisposable
 
     static readonly Vector3 GoalMid = new Vector3(0, 1.2f, 20);
 
+    // A swipe to GoalMid bowing left bends by at most half the ball's 16 m to the goal plane, in degrees.
+    static readonly Vector3 BentTo8Degrees = new Vector3(-8 * (float)Math.Tan(8 * Math.PI / 180), 0, 12);
+
     static void Near(Vector3 expected, Vector3 actual, float eps = 0.02f)
     {
         Assert.True((expected - actual).magnitude < eps, expected + " != " + actual);
@@ -48,6 +51,9 @@ public class TouchShootTests : IDisposable
     {
         var f = Build<FingerTest>();
         var fx = new[] { new GameObject("Shoot"), new GameObject("Area"), new GameObject("Select") };
+        Ball.gameObject.SetActive(false);
+        f.AddBallEffect(fx[0], fx[1], fx[2]); // no ball yet: nothing to add
+        Ball.gameObject.SetActive(true);
         f.AddBallEffect(fx[0], fx[1], fx[2]);
         Assert.All(fx, e => Assert.False(e.activeSelf));
         f.OnTouchShootActivated(Goal, null);
@@ -92,13 +98,16 @@ public class TouchShootTests : IDisposable
     public void TrainFingerTest_SwipeRaisesTrainStartShoot()
     {
         var t = Build<TrainFingerTest>();
+        Ball.gameObject.SetActive(false);
+        t.AddBallEffect(null, null, null); // no ball yet: nothing to add
+        Ball.gameObject.SetActive(true);
         t.OnTrainTouchShootActivated(Goal);
         Swipe(Curve(BallOnScreen, OnScreen(GoalMid), -40));
 
         Assert.Equal(6.0, Lua("T6.train_start_shoot.n"));
         Near(Ball.position, (Vector3)Lua("T6.train_start_shoot[1]"));
         Near(GoalMid, (Vector3)Lua("T6.train_start_shoot[2]"));
-        Assert.True(((Vector3)Lua("T6.train_start_shoot[3]")).x < 0);
+        Near(BentTo8Degrees, (Vector3)Lua("T6.train_start_shoot[3]"));
         Assert.Equal(16 / 35.0, (double)Lua("T6.train_start_shoot[4]"), 3);
         Near(new Vector3(0, 0, 4), (Vector3)Lua("T6.train_start_shoot[5]"));
         Near(new Vector3(0, 0, 20), (Vector3)Lua("T6.train_start_shoot[6]"));
@@ -209,7 +218,7 @@ public class TouchShootTests : IDisposable
     {
         Activate();
         Swipe(Curve(BallOnScreen, OnScreen(GoalMid), -40));
-        Assert.True(LuaPath("OnTouchShootComplete").controlPoint.x < 0);
+        Near(BentTo8Degrees, LuaPath("OnTouchShootComplete").controlPoint);
     }
 
     [Theory]
@@ -224,7 +233,7 @@ public class TouchShootTests : IDisposable
     [Theory]
     [InlineData(2, 1, Mathf.PI / 4)]
     [InlineData(2, -1, -Mathf.PI / 4)]
-    [InlineData(0, 1, Mathf.PI / 2)]   // a 135° turn counts as 90°
+    [InlineData(0, 1, 3 * Mathf.PI / 4)]   // obtuse
     public void GeometryUtil_SignedAngleOfTurnAtB(float cx, float cy, float expected)
     {
         Assert.Equal(expected, GeometryUtil.SignedAngle(Vector2.zero, new Vector2(1, 0), new Vector2(cx, cy)), 4);
@@ -239,11 +248,11 @@ public class TouchShootTests : IDisposable
     }
 
     [Theory]
-    [InlineData(new float[] { 0, 0, 10, 0, 10, 10, 0, 10 }, 2, false)]
-    [InlineData(new float[] { 0, 0, 10, 0, 12, 1, 10, 10 }, 1, false)]  // (12,1) is under 5 away: dropped
-    [InlineData(new float[] { 0, 0, 10, 0, 10, 10, 5, -5 }, 2, false)]  // crosses the segment next but one: not checked
-    [InlineData(new float[] { 0, 0, 10, 0, 10, 10, 5, 10, 5, -5 }, 3, true)]
-    public void PathRenderer_SumsTurnsAndFindsSelfCrossing(float[] xy, int quarterTurns, bool crossing)
+    [InlineData(new float[] { 0, 0, 10, 0, 10, 10, 0, 10 }, 180, false)]
+    [InlineData(new float[] { 0, 0, 10, 0, 12, 1, 10, 10 }, 90, false)]  // (12,1) is under 5 away: dropped
+    [InlineData(new float[] { 0, 0, 10, 0, 10, 10, 5, -5 }, 251.57f, false)]  // crosses the segment next but one: not checked
+    [InlineData(new float[] { 0, 0, 10, 0, 10, 10, 5, 10, 5, -5 }, 270, true)]
+    public void PathRenderer_SumsTurnsAndFindsSelfCrossing(float[] xy, float degrees, bool crossing)
     {
         EngineLoop.Reset();
         var type = typeof(FingerTest).Assembly.GetType("PathRenderer");
@@ -252,7 +261,7 @@ public class TouchShootTests : IDisposable
         {
             type.GetMethod("AddPoint").Invoke(path, new object[] { new Vector3(xy[i], xy[i + 1], 0) });
         }
-        Assert.Equal(quarterTurns * Mathf.PI / 2, (float)type.GetProperty("AccumulatedAngle").GetValue(path), 4);
+        Assert.Equal(degrees, (float)type.GetProperty("AccumulatedAngle").GetValue(path) * Mathf.Rad2Deg, 2);
         Assert.Equal(crossing, type.GetProperty("IsSelfIntersect").GetValue(path));
     }
 
