@@ -212,7 +212,7 @@ public class TouchShootTests : IDisposable
         Assert.Equal(0, f.lineRenderer.positionCount);
     }
 
-    // FingerTest_SwipeFromBallToGoalPlaneSubmitsShootPath bows right; a left bow puts the control point left.
+    // FingerTest_SwipeFromBallToGoalPlaneSubmitsShootPath bows right; a left bow puts the control point left, bent by the cap.
     [Fact]
     public void FingerTest_ControlPointIsOnTheSideTheSwipeBowed()
     {
