@@ -135,7 +135,7 @@ public partial class LuaPrecompiledPropertyHolder
             AudioSource obj = (AudioSource)target;
             // The time is passed as a double without narrowing, so a large scheduled time keeps
             // its precision.
-            double time = (double)LuaCoreLib.tonumber(l, 2);
+            double time = LuaCoreLib.tonumber(l, 2);
             obj.PlayScheduled(time);
             return true;
         }
