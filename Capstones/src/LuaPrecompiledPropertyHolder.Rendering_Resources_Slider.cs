@@ -477,7 +477,7 @@ public partial class LuaPrecompiledPropertyHolder {
       var t = (UnityEngine.UI.Slider)raw;
       // Unlike the other setters, this reads the value as raw userdata, so only a wrapped
       // SliderEvent object is accepted, not a converted Lua value.
-      var x = ((object)LuaUserDataHelper.GetUserData(l, valindex)).UnwrapDynamic<UnityEngine.UI.Slider.SliderEvent>();
+      var x = LuaUserDataHelper.GetUserData(l, valindex).UnwrapDynamic<UnityEngine.UI.Slider.SliderEvent>();
       t.onValueChanged = x;
       return true;
     }
