@@ -177,14 +177,14 @@ public partial class LuaPrecompiledPropertyHolder
 							Capstones.LuaLib.LuaCoreLib.pushnumber (l, ret);
 							return true;
 						} else {
-							var v1 = (object)DynamicHelper.UnwrapDynamic (LuaTransHelper.GetLua (l, 2));
+							var v1 = DynamicHelper.UnwrapDynamic (LuaTransHelper.GetLua (l, 2));
 										var v2 = DynamicHelper.UnwrapDynamic<System.IFormatProvider> (LuaTransHelper.GetLua (l, 3));
 										var ret = System.Convert.ToInt16(v1,v2);
 										Capstones.LuaLib.LuaCoreLib.pushnumber (l, ret);
 							return true;
 						}
 					} else {
-						var v1 = (object)DynamicHelper.UnwrapDynamic (LuaTransHelper.GetLua (l, 2));
+						var v1 = DynamicHelper.UnwrapDynamic (LuaTransHelper.GetLua (l, 2));
 						var ret = System.Convert.ToInt16(v1);
 						Capstones.LuaLib.LuaCoreLib.pushnumber (l, ret);
 					}
@@ -213,7 +213,7 @@ public partial class LuaPrecompiledPropertyHolder
 						// lose their fraction.
 						var v2 = (int)Capstones.LuaLib.LuaCoreLib.tonumber (l, 3);
 						var v3 = (int)Capstones.LuaLib.LuaCoreLib.tonumber (l, 4);
-						var v4 = (bool)Capstones.LuaLib.LuaCoreLib.toboolean (l, 5);
+						var v4 = Capstones.LuaLib.LuaCoreLib.toboolean (l, 5);
 						a.ReadPixels(v1,v2,v3,v4);
 					} else {
 						var v1 = (DynamicHelper.UnwrapDynamic<UnityEngine.Rect>(LuaTransHelper.GetLua (l, 2)));
@@ -233,11 +233,11 @@ public partial class LuaPrecompiledPropertyHolder
 					if (Capstones.LuaLib.LuaCoreLib.gettop (l) == 3) {
 						// toboolean follows Lua truth rules, so only nil and false become false; 0
 						// becomes true.
-						var v1 = (bool)Capstones.LuaLib.LuaCoreLib.toboolean (l, 2);
-						var v2 = (bool)Capstones.LuaLib.LuaCoreLib.toboolean (l, 3);
+						var v1 = Capstones.LuaLib.LuaCoreLib.toboolean (l, 2);
+						var v2 = Capstones.LuaLib.LuaCoreLib.toboolean (l, 3);
 						a.Apply(v1,v2);
 					} else if (Capstones.LuaLib.LuaCoreLib.gettop (l) == 2) {
-						var v1 = (bool)Capstones.LuaLib.LuaCoreLib.toboolean (l, 2);
+						var v1 = Capstones.LuaLib.LuaCoreLib.toboolean (l, 2);
 						a.Apply(v1);
 					} else {
 						a.Apply();
