@@ -206,7 +206,7 @@ public partial class LuaPrecompiledPropertyHolder
 		/// </summary>
 		private static bool Call_ReadPixels(nint l,object target)
 		{
-					var a = (UnityEngine.Texture2D)target;
+					var texture = (UnityEngine.Texture2D)target;
 					if (Capstones.LuaLib.LuaCoreLib.gettop (l) == 5) {
 						var v1 = (DynamicHelper.UnwrapDynamic<UnityEngine.Rect>(LuaTransHelper.GetLua (l, 2)));
 						// Destination coordinates are truncated to int, so fractional Lua numbers
@@ -214,12 +214,12 @@ public partial class LuaPrecompiledPropertyHolder
 						var v2 = (int)Capstones.LuaLib.LuaCoreLib.tonumber (l, 3);
 						var v3 = (int)Capstones.LuaLib.LuaCoreLib.tonumber (l, 4);
 						var v4 = Capstones.LuaLib.LuaCoreLib.toboolean (l, 5);
-						a.ReadPixels(v1,v2,v3,v4);
+						texture.ReadPixels(v1,v2,v3,v4);
 					} else {
 						var v1 = (DynamicHelper.UnwrapDynamic<UnityEngine.Rect>(LuaTransHelper.GetLua (l, 2)));
 						var v2 = (int)Capstones.LuaLib.LuaCoreLib.tonumber (l, 3);
 						var v3 = (int)Capstones.LuaLib.LuaCoreLib.tonumber (l, 4);
-						a.ReadPixels(v1,v2,v3);
+						texture.ReadPixels(v1,v2,v3);
 					}
 		    return true;
 		}
@@ -229,18 +229,18 @@ public partial class LuaPrecompiledPropertyHolder
 		/// </summary>
 		private static bool Call_Apply(nint l,object target)
 		{
-					var a = (UnityEngine.Texture2D)target;
+					var texture = (UnityEngine.Texture2D)target;
 					if (Capstones.LuaLib.LuaCoreLib.gettop (l) == 3) {
 						// toboolean follows Lua truth rules, so only nil and false become false; 0
 						// becomes true.
 						var v1 = Capstones.LuaLib.LuaCoreLib.toboolean (l, 2);
 						var v2 = Capstones.LuaLib.LuaCoreLib.toboolean (l, 3);
-						a.Apply(v1,v2);
+						texture.Apply(v1,v2);
 					} else if (Capstones.LuaLib.LuaCoreLib.gettop (l) == 2) {
 						var v1 = Capstones.LuaLib.LuaCoreLib.toboolean (l, 2);
-						a.Apply(v1);
+						texture.Apply(v1);
 					} else {
-						a.Apply();
+						texture.Apply();
 					}
 		    return true;
 		}
