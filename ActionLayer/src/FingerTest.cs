@@ -507,10 +507,10 @@ public class FingerTest : MonoBehaviour
 
             for (var i = 0; i <= 100; i += 1)
             {
-                var tmp = i / (float)100;
-                var opposite = 1 - tmp;
-                refinedPath.AddPoint(opposite * opposite * ScreenStartPoint + 2 * opposite * tmp * ScreenControlPoint +
-                                     tmp * tmp * ScreenEndPoint);
+                var t = i / 100f;
+                var opposite = 1 - t;
+                refinedPath.AddPoint(opposite * opposite * ScreenStartPoint + 2 * opposite * t * ScreenControlPoint +
+                                     t * t * ScreenEndPoint);
             }
         refinedPath.UpdateLines();
     }
@@ -556,10 +556,10 @@ public class FingerTest : MonoBehaviour
         var controlPos = Camera.main.WorldToScreenPoint(shootPath.controlPoint);
         for (var i = 0; i <= 100; i += 1)
         {
-            var tmp = i / (float)100;
-            var opposite = 1 - tmp;
+            var t = i / 100f;
+            var opposite = 1 - t;
 
-            refinedPath.AddPoint(opposite*opposite*startPos + 2*opposite*tmp*controlPos + tmp*tmp*endPos);
+            refinedPath.AddPoint(opposite*opposite*startPos + 2*opposite*t*controlPos + t*t*endPos);
         }
 
         refinedPath.UpdateLines();
