@@ -439,7 +439,7 @@ public class FingerTest : MonoBehaviour
 
         var SE = E - S;
         // With alpha = beta = 10° and |SE| = 100, SG ≈ 0.1736·100/0.3420 ≈ 50.8.
-        var S_E = Mathf.Sin(beta) * SE.magnitude / sinRadian;
+        var SG = Mathf.Sin(beta) * SE.magnitude / sinRadian;
         var unit = SE.normalized;
         //首先计算SE方向上逆时针旋转alpha角度后且长度为SG的向量
         if (!isLeft)
@@ -453,7 +453,7 @@ public class FingerTest : MonoBehaviour
         // This rotates the unit SE direction by alpha in the x/y plane. The z part of the input is
         // dropped.
         var v = new Vector3(unit.x * cosT + unit.y * sinT, -unit.x * sinT + unit.y * cosT);
-        var vd = v * S_E;
+        var vd = v * SG;
         var G = S + vd;
         return G;
     }
