@@ -521,7 +521,7 @@ public class FingerTest : MonoBehaviour
         // used on screen applies on the pitch.
         var S = new Vector3(ball.position.x, ball.position.z, 0);
         var E = new Vector3();
-        var G = new Vector3();
+        var projectedEnd = new Vector3();
 
         var ray = Camera.main.ScreenPointToRay(CanvasPointToScreenPoint(ScreenEndPoint));
         var raycast = Physics.RaycastAll(ray);
@@ -532,18 +532,18 @@ public class FingerTest : MonoBehaviour
                 // If several GoalPlane hits occur, the last one wins. With none, E stays at the
                 // origin.
                 E = ActionUtils.AdjustGoalEndPosition(t.point);
-                G = new Vector3(E.x, E.z, 0);
+                projectedEnd = new Vector3(E.x, E.z, 0);
             }
         }
 
-        var unproject = CalcControlPoint(S, G, alpha, beta, isLeft);
+        var unproject = CalcControlPoint(S, projectedEnd, alpha, beta, isLeft);
 
         shootPath.startPosition = ball.position;
         shootPath.endPosition = E;
         // The control point is unpacked back to (x, 0, z), so it always lies on the ground.
         shootPath.controlPoint = new Vector3(unproject.x, 0, unproject.y);
         shootPath.ProjectedStartPoint = new Vector3(S.x, 0, S.y);
-        shootPath.ProjectedEndPoint = new Vector3(G.x, 0, G.y);
+        shootPath.ProjectedEndPoint = new Vector3(projectedEnd.x, 0, projectedEnd.y);
     }
 
     private void DrawShootInitializer()

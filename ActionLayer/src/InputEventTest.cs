@@ -554,7 +554,7 @@ public class TrainFingerTest : MonoBehaviour
         // World x/z are packed into x/y so that CalcControlPoint bends the path on the ground
         // plane. Line 526 unpacks the result.
         Vector3 S = new Vector3(ball.position.x, ball.position.z, 0f);
-        Vector3 F = Vector3.zero;
+        Vector3 projectedEnd = Vector3.zero;
         Vector3 E = Vector3.zero;
         Ray ray = Camera.main.ScreenPointToRay(CanvasPointToScreenPoint(this.ScreenEndPoint));
 
@@ -564,22 +564,22 @@ public class TrainFingerTest : MonoBehaviour
         {
             if (hit.collider.gameObject.name == "GoalPlane")
             {
-                // If several GoalPlane hits occur, the last one wins. With no hit, E and F stay at
-                // zero.
+                // If several GoalPlane hits occur, the last one wins. With no hit, E and projectedEnd
+                // stay at zero.
                 E = ActionUtils.AdjustGoalEndPosition(hit.point);
-                F = new Vector3(E.x, E.z, 0f);
+                projectedEnd = new Vector3(E.x, E.z, 0f);
             }
 
         }
 
-        Vector3 controlPoint = CalcControlPoint(S, F, alpha, beta, isLeft);
+        Vector3 controlPoint = CalcControlPoint(S, projectedEnd, alpha, beta, isLeft);
 
         shootPath.startPosition = ball.position;
         shootPath.endPosition = E;
         shootPath.controlPoint = new Vector3(controlPoint.x, 0f, controlPoint.y);
 
         shootPath.ProjectedStartPoint = new Vector3(S.x, 0.0f, S.y);
-        shootPath.ProjectedEndPoint = new Vector3(F.x, 0.0f, F.y);
+        shootPath.ProjectedEndPoint = new Vector3(projectedEnd.x, 0.0f, projectedEnd.y);
     }
 
     private void DrawShootInitializer()
