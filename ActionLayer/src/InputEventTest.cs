@@ -313,9 +313,9 @@ public class TrainFingerTest : MonoBehaviour
                 // The speed then runs from 40 down to 30, so a quicker swipe gives a faster shot.
                 // For example, 0.625 s gives weight 0.5 and speed 35.
                 float weight = (Mathf.Clamp(touchDuration, t0, t1) - t0) / (t1 - t0);
-                float speedMax = 30f;
-                float speedMin = 40f;
-                float speed = Mathf.Lerp(speedMin, speedMax, weight);
+                float speedMin = 30f;
+                float speedMax = 40f;
+                float speed = Mathf.Lerp(speedMax, speedMin, weight);
 
                 // Flight time is the ground distance divided by speed. For example, 21 units at
                 // speed 35 take 0.6 s.
