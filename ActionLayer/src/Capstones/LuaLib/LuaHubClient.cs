@@ -334,13 +334,13 @@ namespace Capstones.LuaLib
 					// Arrays are read with an explicit generic type so the Lua table is converted
 					// to a Vector3 array.
 					LuaHub.GetLua<global::UnityEngine.Vector3[]>(l, 2, out linePoints);
-					int depthSortIndex;
-					LuaHub.GetLua(l, 3, out depthSortIndex);
+					int resolution;
+					LuaHub.GetLua(l, 3, out resolution);
 					global::UnityEngine.Color[] lineColors;
 					LuaHub.GetLua<global::UnityEngine.Color[]>(l, 4, out lineColors);
 					bool visable;
 					LuaHub.GetLua(l, 5, out visable);
-					global::ShootLine3D.CreateLineMesh(parent, linePoints, depthSortIndex, lineColors, visable);
+					global::ShootLine3D.CreateLineMesh(parent, linePoints, resolution, lineColors, visable);
 					return 0;
 				}
 				catch(Exception __gen_e1)
@@ -379,9 +379,9 @@ namespace Capstones.LuaLib
 				{
 					global::TrainFingerTest __csharp_self;
 					LuaHubClient.GetLua(l, 1, out __csharp_self);
-					global::UnityEngine.Transform camera;
-					LuaHub.GetLua(l, 2, out camera);
-					__csharp_self.OnTrainTouchShootActivated(camera);
+					global::UnityEngine.Transform goal;
+					LuaHub.GetLua(l, 2, out goal);
+					__csharp_self.OnTrainTouchShootActivated(goal);
 					return 0;
 				}
 				catch(Exception __gen_e1)
@@ -535,13 +535,13 @@ namespace Capstones.LuaLib
 					LuaHubClient.GetLua(l, 1, out __csharp_self);
 					int idxFrom;
 					LuaHub.GetLua(l, 2, out idxFrom);
-					int idxDest;
-					LuaHub.GetLua(l, 3, out idxDest);
-					float timeScale;
-					LuaHub.GetLua(l, 4, out timeScale);
-					// The two indices and the time scale go from slots 2 to 4 unchecked; any range
+					int collapseNumber;
+					LuaHub.GetLua(l, 3, out collapseNumber);
+					float durationTime;
+					LuaHub.GetLua(l, 4, out durationTime);
+					// The start index, step count and duration go from slots 2 to 4 unchecked; any range
 					// rules are left to UVSpriteAnim.
-					__csharp_self.PlayCrossAnimation(idxFrom, idxDest, timeScale);
+					__csharp_self.PlayCrossAnimation(idxFrom, collapseNumber, durationTime);
 					return 0;
 				}
 				catch(Exception __gen_e1)
