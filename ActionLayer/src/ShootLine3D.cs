@@ -341,7 +341,7 @@ public class ShootLine3D : MonoBehaviour {
         newPos.x = EaseType.easeWindDragMove(origin.x, destination.x, percent, duration, -0.8f);
         newPos.z = EaseType.easeWindDragMove(origin.z, destination.z, percent, duration, -0.8f);
         // Vertical speed is computed once, so every sample follows the same arc.
-        newPos.y = EaseType.easeVariablyRetardedVerticalUpwardProjectile(origin.y, verticalInitialSpeed,percent, duration, 9.8f);
+        newPos.y = EaseType.easeVariablyRetardedVerticalUpwardProjectile(origin.y, verticalInitialSpeed,percent, duration, EaseType.Gravity);
 
         return newPos;
     }
