@@ -66,7 +66,7 @@ public struct AnimationClipAttribute {
 
 	public float totalTime{
 		get {
-			return this.totalFrame / 30f;
+			return this.totalFrame / Constants.FPS;
 		}
 	}
 
