@@ -33,7 +33,7 @@ public static class FingerGestures
 
     private static void Send<T>(T e) where T : FingerEvent
     {
-        foreach (var d in Object.FindObjectsOfType<FingerDetector<T>>())
+        foreach (var d in Object.FindObjectsOfType<FingerEventDetector<T>>())
         {
             if (d.isActiveAndEnabled)
             {
@@ -82,7 +82,7 @@ public class FingerUpEvent : FingerEvent
 }
 
 // What the three detectors share: the handlers of their one event, which FingerGestures raises.
-public abstract class FingerDetector<T> : MonoBehaviour where T : FingerEvent
+public abstract class FingerEventDetector<T> : MonoBehaviour where T : FingerEvent
 {
     protected FingerEventHandler<T> handlers;
 
@@ -95,7 +95,7 @@ public abstract class FingerDetector<T> : MonoBehaviour where T : FingerEvent
     }
 }
 
-public class FingerDownDetector : FingerDetector<FingerDownEvent>
+public class FingerDownDetector : FingerEventDetector<FingerDownEvent>
 {
     public event FingerEventHandler<FingerDownEvent> OnFingerDown
     {
@@ -104,7 +104,7 @@ public class FingerDownDetector : FingerDetector<FingerDownEvent>
     }
 }
 
-public class FingerMotionDetector : FingerDetector<FingerMotionEvent>
+public class FingerMotionDetector : FingerEventDetector<FingerMotionEvent>
 {
     public event FingerEventHandler<FingerMotionEvent> OnFingerMove
     {
@@ -113,7 +113,7 @@ public class FingerMotionDetector : FingerDetector<FingerMotionEvent>
     }
 }
 
-public class FingerUpDetector : FingerDetector<FingerUpEvent>
+public class FingerUpDetector : FingerEventDetector<FingerUpEvent>
 {
     public event FingerEventHandler<FingerUpEvent> OnFingerUp
     {
