@@ -201,7 +201,7 @@ public class TrainFingerTest : MonoBehaviour
     {
         RectTransform canvasRectTransform = canvas.GetComponent<RectTransform>();
         // Pixels are scaled proportionally to the canvas rect. For example, x 960 on a 1920-pixel
-        // screen with a 1280-wide canvas maps to 640. Line 203 is the inverse.
+        // screen with a 1280-wide canvas maps to 640. CanvasPointToScreenPoint is the inverse.
         Vector2 canvasPoint = new Vector2(screenPos.x / Camera.main.pixelWidth * canvasRectTransform.rect.width, screenPos.y / Camera.main.pixelHeight * canvasRectTransform.rect.height);
         return canvasPoint;
     }
@@ -552,7 +552,7 @@ public class TrainFingerTest : MonoBehaviour
     private void PrepareShootInitializer()
     {
         // World x/z are packed into x/y so that CalcControlPoint bends the path on the ground
-        // plane. Line 526 unpacks the result.
+        // plane. The end of this method unpacks the result.
         Vector3 S = new Vector3(ball.position.x, ball.position.z, 0f);
         Vector3 projectedEnd = Vector3.zero;
         Vector3 E = Vector3.zero;
