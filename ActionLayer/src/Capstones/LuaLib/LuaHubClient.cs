@@ -338,9 +338,9 @@ namespace Capstones.LuaLib
 					LuaHub.GetLua(l, 3, out resolution);
 					global::UnityEngine.Color[] lineColors;
 					LuaHub.GetLua<global::UnityEngine.Color[]>(l, 4, out lineColors);
-					bool visable;
-					LuaHub.GetLua(l, 5, out visable);
-					global::ShootLine3D.CreateLineMesh(parent, linePoints, resolution, lineColors, visable);
+					bool isArcPass;
+					LuaHub.GetLua(l, 5, out isArcPass);
+					global::ShootLine3D.CreateLineMesh(parent, linePoints, resolution, lineColors, isArcPass);
 					return 0;
 				}
 				catch(Exception __gen_e1)
