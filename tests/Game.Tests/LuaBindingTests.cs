@@ -43,7 +43,7 @@ public class LuaBindingTests : IDisposable
     {
         // png: the header of a 3x2 PNG, which BytesImageSource shows as a sprite.
         var r = Lua(@"local png = clr.System.Convert.FromBase64String('iVBORw0KGgoAAAANSUhEUgAAAAMAAAAC')
-local go = U.GameObject('j2')
+local go = U.GameObject('parent')
 local t = go.transform
 t:Rotate(0, 90, 0)
 local ui = U.GameObject('ui', {U.RectTransform, UI.Text, UI.Mask, UI.Slider})

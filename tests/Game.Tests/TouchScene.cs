@@ -6,7 +6,7 @@ using UnityEngine;
 
 // The match scene as the host lays it out: a main camera behind the ball looking at the goal, the ball
 // on the "Ball" layer, the goal with its lower corners and GoalPlane, a canvas the size of the screen,
-// the hub, and the touch component under test. The Lua match UI records every event it hears in T6.
+// the hub, and the touch component under test. The Lua match UI records every event it hears in Heard.
 static class TouchScene
 {
     public static Transform Ball, Goal;
@@ -38,12 +38,12 @@ static class TouchScene
         touch.refinedLineRenderer = new GameObject("Refined").AddComponent<LineRenderer>();
         touch.debugLineRenderer = new GameObject("Debug").AddComponent<LineRenderer>();
         EngineLoop.Step(0.02f);
-        GlobalLua.DoString(@"T6 = {}
-            if not T6H then
-                T6H = true
+        GlobalLua.DoString(@"Heard = {}
+            if not HeardHooked then
+                HeardHooked = true
                 for _, n in ipairs({'OnTouchShootActivated', 'OnTouchShootDeactivated', 'OnTouchShootComplete',
                         'OnTouchShootTimeout', 'OnCameraFingerRotate', 'train_start_shoot'}) do
-                    clr.Capstones.LuaExt.LuaEvent.AddHandler(n, function(...) T6[n] = table.pack(...) end)
+                    clr.Capstones.LuaExt.LuaEvent.AddHandler(n, function(...) Heard[n] = table.pack(...) end)
                 end
             end");
         return (T)touch;
@@ -57,7 +57,7 @@ static class TouchScene
         return go;
     }
 
-    // What the Lua side holds, e.g. Lua("T6.OnTouchShootComplete[1]").
+    // What the Lua side holds, e.g. Lua("Heard.OnTouchShootComplete[1]").
     public static object Lua(string expr)
     {
         return DynamicHelper.UnwrapDynamic(GlobalLua.DoString("return " + expr).FirstOrDefault());

@@ -29,7 +29,7 @@ public class TouchShootTests : IDisposable
 
     static ShootPath LuaPath(string eventName)
     {
-        return (ShootPath)Lua("T6." + eventName + "[1]");
+        return (ShootPath)Lua("Heard." + eventName + "[1]");
     }
 
     // The shot the match asks for: the ball ends at (1, 0.11, 6), aimed at x 2 on the goal line.
@@ -59,7 +59,7 @@ public class TouchShootTests : IDisposable
         f.OnTouchShootActivated(Goal, null);
         Assert.True(fx[1].activeSelf);
         Near(Ball.position, fx[1].transform.position);
-        Assert.NotNull(Lua("T6.OnTouchShootActivated[1]"));
+        Assert.NotNull(Lua("Heard.OnTouchShootActivated[1]"));
 
         // Bowing right, 0.625 s long (speed 35), ending over the top left corner (kept inside the goal).
         var swipe = Curve(BallOnScreen, OnScreen(new Vector3(-3.78f, 2.42f, 20)), 40);
@@ -74,12 +74,12 @@ public class TouchShootTests : IDisposable
         float z = p.controlPoint.z, lineX = -3.7f * (z - 4) / 16;
         Assert.True(p.controlPoint.x > lineX && p.controlPoint.y == 0);
         Assert.Equal(new Vector2(-3.7f, 16).magnitude / 35, p.flyDuration, 3);
-        Assert.NotNull(Lua("T6.OnTouchShootDeactivated"));
+        Assert.NotNull(Lua("Heard.OnTouchShootDeactivated"));
         Assert.False(f.touchable || fx[2].activeSelf);
 
         // The UI's timeout after the shot shoots nothing more.
-        GlobalLua.DoString("T6.OnTouchShootActivated[1]()");
-        Assert.Null(Lua("T6.OnTouchShootTimeout"));
+        GlobalLua.DoString("Heard.OnTouchShootActivated[1]()");
+        Assert.Null(Lua("Heard.OnTouchShootTimeout"));
 
         f.PlayShootBallEffect();
         Assert.True(fx[0].activeSelf);
@@ -91,7 +91,7 @@ public class TouchShootTests : IDisposable
         GlobalLua.DoString("clr.GameHub.GetInstance().gameEvent.inManualOperateTouch = true");
         FingerGestures.FingerDown(1, new Vector2(100, 100));
         FingerGestures.FingerMove(1, new Vector2(130, 90));
-        Assert.Equal(new Vector2(30, -10), (Vector2)Lua("T6.OnCameraFingerRotate[1]"));
+        Assert.Equal(new Vector2(30, -10), (Vector2)Lua("Heard.OnCameraFingerRotate[1]"));
     }
 
     [Fact]
@@ -104,13 +104,13 @@ public class TouchShootTests : IDisposable
         t.OnTrainTouchShootActivated(Goal);
         Swipe(Curve(BallOnScreen, OnScreen(GoalMid), -40));
 
-        Assert.Equal(6.0, Lua("T6.train_start_shoot.n"));
-        Near(Ball.position, (Vector3)Lua("T6.train_start_shoot[1]"));
-        Near(GoalMid, (Vector3)Lua("T6.train_start_shoot[2]"));
-        Near(BentTo8Degrees, (Vector3)Lua("T6.train_start_shoot[3]"));
-        Assert.Equal(16 / 35.0, (double)Lua("T6.train_start_shoot[4]"), 3);
-        Near(new Vector3(0, 0, 4), (Vector3)Lua("T6.train_start_shoot[5]"));
-        Near(new Vector3(0, 0, 20), (Vector3)Lua("T6.train_start_shoot[6]"));
+        Assert.Equal(6.0, Lua("Heard.train_start_shoot.n"));
+        Near(Ball.position, (Vector3)Lua("Heard.train_start_shoot[1]"));
+        Near(GoalMid, (Vector3)Lua("Heard.train_start_shoot[2]"));
+        Near(BentTo8Degrees, (Vector3)Lua("Heard.train_start_shoot[3]"));
+        Assert.Equal(16 / 35.0, (double)Lua("Heard.train_start_shoot[4]"), 3);
+        Near(new Vector3(0, 0, 4), (Vector3)Lua("Heard.train_start_shoot[5]"));
+        Near(new Vector3(0, 0, 20), (Vector3)Lua("Heard.train_start_shoot[6]"));
         Assert.False(t.touchable);
     }
 
@@ -118,16 +118,16 @@ public class TouchShootTests : IDisposable
     public void BallEnteringTriggersCallsLua()
     {
         EngineLoop.Reset();
-        var dir = Path.Combine(Path.GetTempPath(), "t6lua");
+        var dir = Path.Combine(Path.GetTempPath(), "board_lua");
         Directory.CreateDirectory(dir);
-        File.WriteAllText(Path.Combine(dir, "t6board.lua"), @"return {
-            OnTriggerEnter = function(self, go, other) T6.trig = { go, other } end,
-            OnBallHitBoard = function(self) T6.hit = true end }");
-        GlobalLua.DoString("T6 = {} package.path = '" + dir.Replace('\\', '/') + "/?.lua;' .. package.path");
+        File.WriteAllText(Path.Combine(dir, "board.lua"), @"return {
+            OnTriggerEnter = function(self, go, other) Heard.trig = { go, other } end,
+            OnBallHitBoard = function(self) Heard.hit = true end }");
+        GlobalLua.DoString("Heard = {} package.path = '" + dir.Replace('\\', '/') + "/?.lua;' .. package.path");
 
         var lua = new GameObject("Lua");
         lua.SetActive(false);
-        lua.AddComponent<CapsUnityLuaBehav>().InitLuaPath = "t6board";
+        lua.AddComponent<CapsUnityLuaBehav>().InitLuaPath = "board";
         lua.SetActive(true);
 
         var ball = new GameObject("Ball", typeof(SphereCollider), typeof(Rigidbody)) { tag = "Ball" };
@@ -151,12 +151,12 @@ public class TouchShootTests : IDisposable
         breakable.luaComp = lua.GetComponent<CapsUnityLuaBehav>();
 
         EngineLoop.Run(20, 0.02f);
-        Assert.Same(trigger, Lua("T6.trig[1]"));
-        Assert.Same(ball, Lua("T6.trig[2]"));
-        Assert.Null(Lua("T6.hit"));
+        Assert.Same(trigger, Lua("Heard.trig[1]"));
+        Assert.Same(ball, Lua("Heard.trig[2]"));
+        Assert.Null(Lua("Heard.hit"));
 
         EngineLoop.Run(20, 0.02f);
-        Assert.Equal(true, Lua("T6.hit"));
+        Assert.Equal(true, Lua("Heard.hit"));
         Assert.Null(board.transform.Find("object"));
         Assert.NotNull(GameObject.Find("Fragments(Clone)"));
     }
@@ -183,8 +183,8 @@ public class TouchShootTests : IDisposable
         }[swipe];
         Swipe(points);
 
-        Assert.Null(Lua("T6.OnTouchShootComplete"));
-        Assert.Null(Lua("T6.OnTouchShootDeactivated"));
+        Assert.Null(Lua("Heard.OnTouchShootComplete"));
+        Assert.Null(Lua("Heard.OnTouchShootDeactivated"));
         Assert.True(f.touchable);
         if (reason != null) Assert.Contains(Logs, l => l.StartsWith(reason));
     }
@@ -195,13 +195,13 @@ public class TouchShootTests : IDisposable
         var f = Activate();
         Swipe(Curve(BallOnScreen, OnScreen(GoalMid), 40).Take(5).ToArray(), false);
 
-        GlobalLua.DoString("T6.OnTouchShootActivated[1]()");
+        GlobalLua.DoString("Heard.OnTouchShootActivated[1]()");
         var p = LuaPath("OnTouchShootTimeout");
         Near(new Vector3(1, 0.11f, 6), p.startPosition, 1e-4f);
         Assert.True(p.endPosition.x == 2 && (p.endPosition.y == 0 || p.endPosition.y == 1) && p.endPosition.z == 20);
         Near(new Vector3(1.5f, 0, 13), p.controlPoint, 1e-4f);
         Assert.Equal(new Vector2(1, 14).magnitude / 30, p.flyDuration, 4);
-        Assert.NotNull(Lua("T6.OnTouchShootDeactivated"));
+        Assert.NotNull(Lua("Heard.OnTouchShootDeactivated"));
         Assert.False(f.touchable);
 
         Assert.NotEqual(0, f.lineRenderer.positionCount);
